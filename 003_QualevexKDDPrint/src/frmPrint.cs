@@ -117,22 +117,22 @@ namespace Qualevex.KDDPrint
         #region 初始化和初始设定
         public frmPrint(Single width, Single height)
         {
-            this.InitializeComponent();
             this.PrintDoc = new Print();
+            this.InitializeComponent();
             this.PagerWidth = width;
             this.PagerHeight = height;
         }
 
         public frmPrint(string TemplateFileName)
         {
-            this.InitializeComponent();
             this.PrintDoc = new Print(TemplateFileName);
+            this.InitializeComponent();
         }
 
         public frmPrint()
         {
-            this.InitializeComponent();
             this.PrintDoc = new Print();
+            this.InitializeComponent();
         }
 
         private void frmPrint_Load(object sender, EventArgs e)

@@ -54,8 +54,8 @@ namespace Qualevex.KDDPrint
 			string txt = File.ReadAllText(MbFileName);
 			try 
 			{
-				KddService.kdd kds = new Qualevex.KDDPrint.KddService.kdd();
-				kds.UploadCompleted += new Qualevex.KDDPrint.KddService.UploadCompletedEventHandler(kds_UploadCompleted);
+				Update.UpdateService.kdd kds = new Update.UpdateService.kdd();
+				kds.UploadCompleted += new Update.UpdateService.UploadCompletedEventHandler(kds_UploadCompleted);
 				// UploadAsync returns at once and the result arrives in kds_UploadCompleted. Both
 				// buttons stay disabled until then, so only one upload runs.
 				kds.UploadAsync(UpComp,txtUser.Text.Trim(),txtTitle.Text.Trim(),txt);
@@ -75,7 +75,7 @@ namespace Qualevex.KDDPrint
 		/// The event-based async call raises this on the context that started it, here the UI
 		/// thread, so controls are updated directly.
 		/// </summary>
-		private void kds_UploadCompleted(object sender, Qualevex.KDDPrint.KddService.UploadCompletedEventArgs e)
+		private void kds_UploadCompleted(object sender, Update.UpdateService.UploadCompletedEventArgs e)
 		{
 			if(e.Error!=null) 
 			{
