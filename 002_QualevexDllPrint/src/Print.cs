@@ -308,6 +308,7 @@ namespace Qualevex.DllPrint
                 }
             }
             _Pager = newTemp;
+            _TemplateFileName = newTemp.XmlFile;
         }
 
         /// <summary>
