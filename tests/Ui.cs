@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>
+    /// Runs all WinForms work on one thread, and drives the modal dialogs that the program opens.
+    /// </summary>
+    static class Ui
+    {
+        const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+        static readonly BlockingCollection<Action> queue = new BlockingCollection<Action>();
+
+        static Ui()
+        {
+            Thread t = new Thread(() => { foreach (Action a in queue.GetConsumingEnumerable()) a(); });
+            t.IsBackground = true;
+            t.SetApartmentState(ApartmentState.STA);
+            t.Start();
+        }
+
+        public static void Run(Action action)
+        {
+            Exception error = null;
+            ManualResetEvent done = new ManualResetEvent(false);
+            queue.Add(() => { try { action(); } catch (Exception ex) { error = ex; } done.Set(); });
+            Assert.True(done.WaitOne(120000), "UI action timed out");
+            if (error != null) throw new Exception(error.Message, error);
+        }
+
+        /// <summary>
+        /// Calls open, which shows modal dialogs; each dialog, as it appears, goes to the next
+        /// handler. A handler that returns false is asked again on the next tick.
+        /// </summary>
+        public static void Modal(Action open, params Func<Form, bool>[] handlers)
+        {
+            int next = 0;
+            HashSet<Form> seen = new HashSet<Form>();
+            Form current = null;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 150;
+            timer.Tick += delegate
+            {
+                if (current == null || current.IsDisposed || !current.Visible)
+                {
+                    current = null;
+                    foreach (Form f in Application.OpenForms)
+                        if (f.Visible && f.Modal && !seen.Contains(f)) current = f;
+                    if (current == null || next >= handlers.Length) return;
+                    seen.Add(current);
+                    next++;
+                }
+                if (handlers[next - 1](current)) current = null;
+            };
+            timer.Start();
+            try { open(); }
+            finally { timer.Stop(); timer.Dispose(); }
+            Assert.Equal(handlers.Length, next);
+        }
+
+        public static object Get(object o, string name)
+        {
+            Type t = o as Type ?? o.GetType();
+            for (; t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, All);
+                if (f != null) return f.GetValue(o is Type ? null : o);
+                PropertyInfo p = t.GetProperty(name, All);
+                if (p != null) return p.GetValue(o is Type ? null : o);
+            }
+            throw new MissingMemberException(o.GetType().Name, name);
+        }
+
+        public static void Set(object o, string name, object value)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, All);
+                if (f != null) { f.SetValue(o, value); return; }
+            }
+            throw new MissingMemberException(o.GetType().Name, name);
+        }
+
+        public static object Call(object o, string name, params object[] args)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+                foreach (MethodInfo m in t.GetMethods(All))
+                    if (m.Name == name && m.GetParameters().Length == args.Length)
+                        return m.Invoke(o, args);
+            throw new MissingMethodException(o.GetType().Name, name);
+        }
+
+        /// <summary>Clicks a named button of a dialog.</summary>
+        public static bool Click(Form f, string button)
+        {
+            ((Button)Get(f, button)).PerformClick();
+            return true;
+        }
+
+        /// <summary>Answers a MessageBox, keeping its text in messages.</summary>
+        public static Func<Form, bool> Message(List<string> messages)
+        {
+            return f =>
+            {
+                messages.Add((string)Get(f, "msgbox_text"));
+                f.Close();
+                return true;
+            };
+        }
+
+        /// <summary>Answers a file dialog with a full path, as if typed and confirmed.</summary>
+        public static Func<Form, bool> File(string path)
+        {
+            return f =>
+            {
+                object dialog = Get(f, "owner");
+                ((ComboBox)Get(dialog, "fileNameComboBox")).Text = path;
+                ((Button)Get(dialog, "openSaveButton")).PerformClick();
+                return true;
+            };
+        }
+
+        public static string NewDir()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "kdd-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        /// <summary>Lets queued messages and timers run while waiting for a condition.</summary>
+        public static void Until(Func<bool> condition, int seconds = 30)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!condition())
+            {
+                Assert.True(DateTime.Now < end, "condition not met in time");
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+        }
+    }
+}
