@@ -40,7 +40,7 @@ namespace Tests
 
         internal static void Click(frmPrint f, string handler) { Ui.Call(f, handler, f, EventArgs.Empty); }
 
-        static void Select(frmPrint f, string key)
+        internal static void Select(frmPrint f, string key)
         {
             myLabel lbl = Label(f, key);
             lbl.UpClickTime = DateTime.MinValue;

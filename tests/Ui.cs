@@ -32,33 +32,35 @@ namespace Tests
             Exception error = null;
             ManualResetEvent done = new ManualResetEvent(false);
             queue.Add(() => { try { action(); } catch (Exception ex) { error = ex; } done.Set(); });
-            Assert.True(done.WaitOne(120000), "UI action timed out");
+            Assert.True(done.WaitOne(45000), "UI action timed out");
             if (error != null) throw new Exception(error.Message, error);
         }
 
         /// <summary>
-        /// Calls open, which shows modal dialogs; each dialog, as it appears, goes to the next
-        /// handler. A handler that returns false is asked again on the next tick.
+        /// Calls open, which shows modal dialogs; each handler, in turn, gets the dialog on top. A
+        /// handler that returns false is asked again on the next tick. The dialog that the last
+        /// handler answered is skipped until another one has been answered. Handlers must not
+        /// block: a timer does not tick inside its own handler, so clicks are posted.
         /// </summary>
         public static void Modal(Action open, params Func<Form, bool>[] handlers)
         {
             int next = 0;
-            HashSet<Form> seen = new HashSet<Form>();
-            Form current = null;
+            Form lastDone = null, polling = null;
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
             timer.Interval = 150;
             timer.Tick += delegate
             {
-                if (current == null || current.IsDisposed || !current.Visible)
+                Form target = polling;
+                if (target == null)
                 {
-                    current = null;
                     foreach (Form f in Application.OpenForms)
-                        if (f.Visible && f.Modal && !seen.Contains(f)) current = f;
-                    if (current == null || next >= handlers.Length) return;
-                    seen.Add(current);
+                        if (f.Visible && f.Modal && f != lastDone) target = f;
+                    if (target == null || next >= handlers.Length) return;
                     next++;
                 }
-                if (handlers[next - 1](current)) current = null;
+                polling = null;
+                if (handlers[next - 1](target)) lastDone = target;
+                else polling = target;
             };
             timer.Start();
             try { open(); }
@@ -101,7 +103,8 @@ namespace Tests
         /// <summary>Clicks a named button of a dialog.</summary>
         public static bool Click(Form f, string button)
         {
-            ((Button)Get(f, button)).PerformClick();
+            Button b = (Button)Get(f, button);
+            f.BeginInvoke(new MethodInvoker(b.PerformClick));
             return true;
         }
 
@@ -123,7 +126,7 @@ namespace Tests
             {
                 object dialog = Get(f, "owner");
                 ((ComboBox)Get(dialog, "fileNameComboBox")).Text = path;
-                ((Button)Get(dialog, "openSaveButton")).PerformClick();
+                f.BeginInvoke(new MethodInvoker(((Button)Get(dialog, "openSaveButton")).PerformClick));
                 return true;
             };
         }
