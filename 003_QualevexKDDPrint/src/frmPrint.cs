@@ -1248,7 +1248,7 @@ namespace Qualevex.KDDPrint
         {
             try
             {
-                System.Diagnostics.Process.Start(this.AppDir+ "\\Update.exe");
+                System.Diagnostics.Process.Start(Path.Combine(this.AppDir, "Update.exe"));
             }
             catch
             {

@@ -20,8 +20,16 @@ namespace Update.UpdateService
         private System.Threading.SendOrPostCallback UploadOperationCompleted;
         
         /// <remarks/>
+        private static string ServiceUrl = System.Configuration.ConfigurationManager.AppSettings["KddServiceUrl"];
+        
+        /// <remarks>The address is read before SoapHttpClientProtocol starts: under Mono that start
+        /// hands the program's configuration over to System.Web, where appSettings are empty.</remarks>
+        static kdd() {
+        }
+        
+        /// <remarks/>
         public kdd() {
-            this.Url = System.Configuration.ConfigurationManager.AppSettings["KddServiceUrl"];
+            this.Url = ServiceUrl;
         }
         
         /// <remarks/>
