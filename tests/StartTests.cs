@@ -23,20 +23,11 @@ namespace Tests
             string config = Path.Combine(dir, "Qualevex.KDDPrint.exe.config");
             File.WriteAllText(config, "<configuration><appSettings><add key=\"AppTitle\" value=\"快递打印助手\" />"
                 + "<add key=\"DefalutTemplate\" value=\"" + a + "\" /></appSettings></configuration>");
-            AppDomainSetup setup = new AppDomainSetup();
-            setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory;
-            setup.ConfigurationFile = config;
-            AppDomain domain = AppDomain.CreateDomain("kddprint", null, setup);
             string cwd = Environment.CurrentDirectory;
             Environment.CurrentDirectory = dir;
             try
             {
-                Thread main = new Thread(() => domain.ExecuteAssembly(Path.Combine(setup.ApplicationBase, "Qualevex.KDDPrint.exe")));
-                main.SetApartmentState(ApartmentState.STA);
-                main.Start();
-                domain.SetData("next", b);
-                domain.DoCallBack(ShowAndClose);
-                Assert.True(main.Join(30000));
+                AppDomain domain = Ui.Program("Qualevex.KDDPrint.exe", config, b, ShowAndClose);
                 Assert.Equal("收件人姓名", domain.GetData("labels"));
             }
             finally
@@ -49,19 +40,13 @@ namespace Tests
         /// <summary>Runs inside the program's domain: waits for the window, then opens the next template and closes.</summary>
         static void ShowAndClose()
         {
-            DateTime end = DateTime.Now.AddSeconds(30);
-            while (Application.OpenForms.Count == 0 || !Application.OpenForms[0].Visible)
-            {
-                if (DateTime.Now > end) return;
-                Thread.Sleep(100);
-            }
-            frmPrint f = (frmPrint)Application.OpenForms[0];
+            frmPrint f = (frmPrint)Ui.MainForm();
             f.Invoke(new MethodInvoker(() =>
             {
                 List<string> names = new List<string>();
                 foreach (Control c in ((Panel)Ui.Get(f, "panel1")).Controls) names.Add(c.Name);
                 AppDomain.CurrentDomain.SetData("labels", string.Join(",", names));
-                f.UseThisTemplate((string)AppDomain.CurrentDomain.GetData("next"));
+                f.UseThisTemplate((string)AppDomain.CurrentDomain.GetData("data"));
                 f.Close();
             }));
         }

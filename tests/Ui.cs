@@ -25,6 +25,17 @@ namespace Tests
             t.IsBackground = true;
             t.SetApartmentState(ApartmentState.STA);
             t.Start();
+            // Both programs' kdd clients read their address first; the first client then hands
+            // this process's configuration to System.Web (Mono), which has no appSettings. Each
+            // program is its own process, but the tests share one, so the configuration is put back.
+            FieldInfo system = typeof(System.Configuration.ConfigurationManager).GetField("configSystem", All);
+            object config = system.GetValue(null);
+            if (System.Configuration.ConfigurationManager.AppSettings["KddServiceUrl"] == null) return;
+            Type kdd = typeof(Qualevex.KDDPrint.frmPrint).Assembly.GetType("Update.UpdateService.kdd");
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(kdd.TypeHandle);
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Update.frmUpdate).Assembly.GetType("Update.UpdateService.kdd").TypeHandle);
+            Activator.CreateInstance(kdd);
+            system.SetValue(null, config);
         }
 
         public static void Run(Action action)
@@ -66,6 +77,32 @@ namespace Tests
             try { open(); }
             finally { timer.Stop(); timer.Dispose(); }
             Assert.Equal(handlers.Length, next);
+        }
+
+        /// <summary>
+        /// Runs a program of bin/ as it starts on its own (its AppDomain, entry assembly and config),
+        /// while inside runs in that domain; data is handed to it as "data".
+        /// </summary>
+        public static AppDomain Program(string exe, string config, object data, CrossAppDomainDelegate inside)
+        {
+            AppDomainSetup setup = new AppDomainSetup();
+            setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory;
+            setup.ConfigurationFile = config;
+            AppDomain domain = AppDomain.CreateDomain(exe, null, setup);
+            Thread main = new Thread(() => domain.ExecuteAssembly(Path.Combine(setup.ApplicationBase, exe)));
+            main.SetApartmentState(ApartmentState.STA);
+            main.Start();
+            domain.SetData("data", data);
+            domain.DoCallBack(inside);
+            Assert.True(main.Join(30000));
+            return domain;
+        }
+
+        /// <summary>In a program's domain: waits for its main window.</summary>
+        public static Form MainForm()
+        {
+            for (int i = 0; i < 300 && (Application.OpenForms.Count == 0 || !Application.OpenForms[0].Visible); i++) Thread.Sleep(100);
+            return Application.OpenForms[0];
         }
 
         public static object Get(object o, string name)

@@ -30,7 +30,7 @@ namespace Update
 		private void frmUpdate_Load(object sender, System.EventArgs e)
 		{
 			string version = "";
-			string exe = Path.Combine(Application.StartupPath, "Qualevex.KDDPrint.exe");
+			string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Qualevex.KDDPrint.exe");
 			if(File.Exists(exe)) version = AssemblyName.GetAssemblyName(exe).Version.ToString();
 			UpdateService.kdd kds = new UpdateService.kdd();
 			kds.UpdateCompleted += new UpdateService.UpdateCompletedEventHandler(kds_UpdateCompleted);
@@ -56,7 +56,7 @@ namespace Update
 			for(int i=0;i<e.Result.Length;i++) 
 			{
 				string name = Path.GetFileName(new Uri(e.Result[i]).LocalPath);
-				Downloads[i] = new FileDownload(e.Result[i], 3, Path.Combine(Application.StartupPath, name));
+				Downloads[i] = new FileDownload(e.Result[i], 3, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name));
 				Downloads[i].tag = name;
 				Downloads[i].DownloadError += new FileDownload.DownloadErrorHandler(fd_DownloadError);
 				Downloads[i].CompleteDownload += new FileDownload.CompleteDownloadHandler(fd_CompleteDownload);
