@@ -118,17 +118,8 @@ namespace Tests
             string dir = Ui.NewDir();
             string config = Path.Combine(dir, "Qualevex.KDDPrint.exe.config");
             File.WriteAllText(config, "<configuration><appSettings><add key=\"DefalutTemplate\" value=\"\" /></appSettings></configuration>");
-            string cwd = Environment.CurrentDirectory;
-            Environment.CurrentDirectory = dir;
-            try
-            {
-                AppDomain domain = Ui.Program("Qualevex.KDDPrint.exe", config, null, UseSettings);
-                Assert.Equal("甲|乙|True|key 'k' not found|False", domain.GetData("result"));
-            }
-            finally
-            {
-                Environment.CurrentDirectory = cwd;
-            }
+            AppDomain domain = Ui.Program("Qualevex.KDDPrint.exe", config, null, UseSettings);
+            Assert.Equal("甲|乙|True|key 'k' not found|False", domain.GetData("result"));
         }
 
         /// <summary>In the program's domain (AppSettingsHelper names the config after the entry assembly).</summary>

@@ -23,17 +23,8 @@ namespace Tests
             string config = Path.Combine(dir, "Qualevex.KDDPrint.exe.config");
             File.WriteAllText(config, "<configuration><appSettings><add key=\"AppTitle\" value=\"快递打印助手\" />"
                 + "<add key=\"DefalutTemplate\" value=\"" + a + "\" /></appSettings></configuration>");
-            string cwd = Environment.CurrentDirectory;
-            Environment.CurrentDirectory = dir;
-            try
-            {
-                AppDomain domain = Ui.Program("Qualevex.KDDPrint.exe", config, b, ShowAndClose);
-                Assert.Equal("收件人姓名", domain.GetData("labels"));
-            }
-            finally
-            {
-                Environment.CurrentDirectory = cwd;
-            }
+            AppDomain domain = Ui.Program("Qualevex.KDDPrint.exe", config, b, ShowAndClose);
+            Assert.Equal("收件人姓名", domain.GetData("labels"));
             Assert.Contains("value=\"" + b + "\"", File.ReadAllText(config));
         }
 

@@ -80,8 +80,9 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs a program of bin/ as it starts on its own (its AppDomain, entry assembly and config),
-        /// while inside runs in that domain; data is handed to it as "data".
+        /// Runs a program of bin/ as it starts on its own (its AppDomain, entry assembly and config,
+        /// working in the config's folder), while inside runs in that domain; data is handed to it
+        /// as "data".
         /// </summary>
         public static AppDomain Program(string exe, string config, object data, CrossAppDomainDelegate inside)
         {
@@ -91,10 +92,19 @@ namespace Tests
             AppDomain domain = AppDomain.CreateDomain(exe, null, setup);
             Thread main = new Thread(() => domain.ExecuteAssembly(Path.Combine(setup.ApplicationBase, exe)));
             main.SetApartmentState(ApartmentState.STA);
-            main.Start();
-            domain.SetData("data", data);
-            domain.DoCallBack(inside);
-            Assert.True(main.Join(30000));
+            string cwd = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = Path.GetDirectoryName(config);
+            try
+            {
+                main.Start();
+                domain.SetData("data", data);
+                domain.DoCallBack(inside);
+                Assert.True(main.Join(30000));
+            }
+            finally
+            {
+                Environment.CurrentDirectory = cwd;
+            }
             return domain;
         }
 
