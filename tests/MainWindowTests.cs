@@ -202,7 +202,7 @@ namespace Tests
         [Fact]
         public void PrintWritesAPdfAndPreviewDrawsThePage()
         {
-            string pdfs = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+            string pdfs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
             int count = Directory.Exists(pdfs) ? Directory.GetFiles(pdfs, "*.pdf").Length : 0;
             Ui.Run(() =>
             {
