@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Forms;
 using Qualevex.DllPrint;
 
 namespace Qualevex.KDDPrint
@@ -22,5 +23,49 @@ namespace Qualevex.KDDPrint
 		public DataItem NewItem;
 		public string ErrMessage;
 		public bool isOk;
+	}
+
+	/// <summary>
+	/// 文字项和图像项窗体的确定：检查新信息项，交给增加或修改的处理者，成功则关闭窗体，否则显示原因
+	/// </summary>
+	internal static class ItemDialog
+	{
+		public static void Confirm(Form dialog, DataItem item, DataItem source, Action<AddItemEventArgs> add, Action<EditItemEventArgs> edit)
+		{
+			string msg = item.Check();
+			if(msg.Length>0) 
+			{
+				MessageBox.Show(msg,"提示",MessageBoxButtons.OK,MessageBoxIcon.Information);
+				return;
+			}
+			bool isOk;
+			string errMessage;
+			if(source==null) 
+			{
+				AddItemEventArgs a = new AddItemEventArgs();
+				a.NewItem = item;
+				add(a);
+				isOk = a.isOk;
+				errMessage = a.ErrMessage;
+			}
+			else
+			{
+				EditItemEventArgs e = new EditItemEventArgs();
+				e.SoruceItem = source;
+				e.NewItem = item;
+				edit(e);
+				isOk = e.isOk;
+				errMessage = e.ErrMessage;
+			}
+			if(isOk) 
+			{
+				dialog.DialogResult = DialogResult.OK;
+				dialog.Close();
+			}
+			else
+			{
+				MessageBox.Show(errMessage,"提示",MessageBoxButtons.OK,MessageBoxIcon.Information);
+			}
+		}
 	}
 }

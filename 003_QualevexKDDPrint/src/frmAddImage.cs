@@ -75,40 +75,9 @@ namespace Qualevex.KDDPrint
 			item.X = Convert.ToSingle(numX.Value);
 			item.Y = Convert.ToSingle(numY.Value);
 			item.iType = 1;
-			string msg = item.Check();
-			if(msg.Length>0) 
-			{
-				MessageBox.Show(msg,"提示",MessageBoxButtons.OK,MessageBoxIcon.Information);
-				return;
-			}
-			bool isOk;
-			string errMessage;
-			if(SoruceItem==null) 
-			{
-				AddItemEventArgs add = new AddItemEventArgs();
-				add.NewItem = item;
-				if(AddItemOkHandle!=null) AddItemOkHandle(this,add);
-				isOk = add.isOk;
-				errMessage = add.ErrMessage;
-			}
-			else
-			{
-				EditItemEventArgs edit = new EditItemEventArgs();
-				edit.SoruceItem = SoruceItem;
-				edit.NewItem = item;
-				if(EditImageOkHandel!=null) EditImageOkHandel(this,edit);
-				isOk = edit.isOk;
-				errMessage = edit.ErrMessage;
-			}
-			if(isOk) 
-			{
-				this.DialogResult = DialogResult.OK;
-				this.Close();
-			}
-			else
-			{
-				MessageBox.Show(errMessage,"提示",MessageBoxButtons.OK,MessageBoxIcon.Information);
-			}
+			ItemDialog.Confirm(this, item, SoruceItem,
+				delegate(AddItemEventArgs add) { if(AddItemOkHandle!=null) AddItemOkHandle(this,add); },
+				delegate(EditItemEventArgs edit) { if(EditImageOkHandel!=null) EditImageOkHandel(this,edit); });
 		}
 
 		private void btnCancel_Click(object sender, System.EventArgs e)
