@@ -92,7 +92,13 @@ namespace Tests
                 MainWindowTests.Click(f, "hnumUpdate_Click");
                 f.Dispose();
             });
-            int[] started = updaters().Except(before).ToArray();
+            // A child shows its own command line only once it has exec'd, a moment after Process.Start.
+            int[] started = new int[0];
+            for (int i = 0; i < 50 && started.Length == 0; i++)
+            {
+                System.Threading.Thread.Sleep(100);
+                started = updaters().Except(before).ToArray();
+            }
             Assert.NotEmpty(started);
             foreach (int id in started) Process.GetProcessById(id).Kill();
         }
