@@ -15,7 +15,7 @@ namespace Tests
     /// </summary>
     public class ItemDialogTests
     {
-        static Func<Form, bool> Fill(string name, string value, string format)
+        internal static Func<Form, bool> Fill(string name, string value, string format)
         {
             return d =>
             {

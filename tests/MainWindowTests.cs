@@ -151,6 +151,26 @@ namespace Tests
         }
 
         [Fact]
+        public void ARemovedLabelIsNoLongerSelected()
+        {
+            Ui.Run(() =>
+            {
+                frmPrint f = Open(MakeTemplate(Ui.NewDir(), "a.kdd", "甲"));
+                Select(f, "甲");
+                Ui.Modal(() => Click(f, "tnInfo_Click"), ItemDialogTests.Fill("甲", "新内容", null));
+                Assert.False(((ToolStripButton)Ui.Get(f, "tnDelete")).Enabled);
+                Assert.False(((ToolStripButton)Ui.Get(f, "tnInfo")).Enabled);
+                Click(f, "tnDelete_Click");
+                Assert.Equal("新内容", Pager(f).Items["甲"].ItemValue);
+                Select(f, "甲");
+                Click(f, "tmnuNewMB_Click");
+                Assert.False(((ToolStripButton)Ui.Get(f, "tnInfo")).Enabled);
+                Assert.False(((ToolStripButton)Ui.Get(f, "tnFont")).Enabled);
+                f.Dispose();
+            });
+        }
+
+        [Fact]
         public void ArrowKeysMoveALabelUnlessItIsLocked()
         {
             Ui.Run(() =>

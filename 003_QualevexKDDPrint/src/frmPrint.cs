@@ -356,6 +356,8 @@ namespace Qualevex.KDDPrint
             panel1.Visible = false;
             SetPagerByTemplate();
             panel1.Controls.Clear();
+            SelectLabel = null;
+            SetItemBtnStatue();
 
             foreach (DataItem item in PrintDoc.Pager.Items.Values)
             {
@@ -857,6 +859,11 @@ namespace Qualevex.KDDPrint
             PrintDoc.Pager.Items.Remove(item.ItemKey);
             myLabel lb = (myLabel)panel1.Controls[item.ItemKey];
             panel1.Controls.Remove(lb);
+            if (lb == SelectLabel)
+            {
+                SelectLabel = null;
+                SetItemBtnStatue();
+            }
             lb.Dispose();
             lb = null;          
         }
