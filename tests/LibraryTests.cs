@@ -31,6 +31,8 @@ namespace Tests
             Assert.Equal("壹萬零伍", Format("中文大写数值", "10005"));
             Assert.Equal("拾贰元伍角整", Format("中文大写金额", "12.5"));
             Assert.Equal("壹佰元零伍分整", Format("中文大写金额", "100.05"));
+            Assert.Equal("一万", Format("大写数值", "10000"));
+            Assert.Equal("贰萬元整", Format("中文大写金额", "20000"));
         }
 
         [Fact]
@@ -41,6 +43,7 @@ namespace Tests
             Assert.Equal(DateTime.Now.Year.ToString(), Format("年份(4位数字)", "=Now()"));
             Assert.Equal(DateTime.Now.Year.ToString(), Format("", "=YEAR()"));
             Assert.Equal("0.50", Format("{0:0.00}", "0.5"));
+            Assert.Equal("3.14", Format("{0:F2}", "3.14159"));
             Assert.Equal("第一行\n第二行", Format("普通文本", "第一行\\n第二行"));
             Assert.Throws<FormatException>(() => Format("短日期(yyyy-mm-dd)", "不是日期"));
             Assert.Equal(DateTime.Today.ToString("yyyy-MM-dd"), DataItem.GetDefaultValue("当前年月日(yyyy-mm-dd)"));
@@ -97,6 +100,16 @@ namespace Tests
             Assert.Single(p.Pager.Items);
             Assert.Equal("2", first.ItemValue);
             Assert.Equal(5f, first.X);
+            // An item added by key alone has no font or colour yet and still prints, visibly.
+            System.Drawing.Printing.PreviewPrintController preview = new System.Drawing.Printing.PreviewPrintController();
+            p.Document.PrintController = preview;
+            p.StartPrint();
+            System.Drawing.Bitmap page = new System.Drawing.Bitmap(preview.GetPreviewPageInfo()[0].Image);
+            int dark = 0;
+            for (int x = 0; x < 200; x++)
+                for (int y = 0; y < 100; y++)
+                    if (page.GetPixel(x, y).A > 128 && page.GetPixel(x, y).GetBrightness() < 0.5) dark++;
+            Assert.True(dark > 0);
         }
 
         [Fact]

@@ -226,15 +226,15 @@ namespace Qualevex.DllPrint
                     break;
                 default:
                     // Any other non-empty format is used as a .NET composite format string such as
-                    // "{0:F2}". A numeric value is formatted as a number first, and the result is
-                    // then formatted again if it parses as a date.
+                    // "{0:F2}". A numeric value is formatted as a number; any other value is
+                    // formatted as a date if it parses as one.
                     if (format.Length > 0)
                     {
                         if (isDouble(outValue))
                         {
                             outValue = string.Format(format, Convert.ToDouble(outValue));
                         }
-                        if (isDateTime(outValue))
+                        else if (isDateTime(outValue))
                         {
                             outValue = string.Format(format, Convert.ToDateTime(outValue));
                         }
@@ -353,10 +353,11 @@ namespace Qualevex.DllPrint
                 sb.Remove(0, 1);
             }
             // Repeated twice to collapse runs of zeros, for example "1005" gives 一千零零五, which
-            // becomes 一千零五.
+            // becomes 一千零五. A trailing 零 is dropped, so "0000" gives ""; only a lone "0"
+            // keeps it.
             sb.Replace("零零", "零");
             sb.Replace("零零", "零");
-            if (sb.Length > 1 && sb[sb.Length - 1] == '零')
+            if (len > 1 && sb[sb.Length - 1] == '零')
             {
                 sb.Remove(sb.Length - 1, 1);
             }
@@ -499,7 +500,7 @@ namespace Qualevex.DllPrint
             }
             sb.Replace("零零", "零");
             sb.Replace("零零", "零");
-            if (sb.Length > 1 && sb[sb.Length - 1] == '零')
+            if (len > 1 && sb[sb.Length - 1] == '零')
             {
                 sb.Remove(sb.Length - 1, 1);
             }

@@ -104,8 +104,8 @@ namespace Qualevex.DllPrint
             g.PageUnit = GraphicsUnit.Millimeter;        //通过设置够证实系统测量单位为毫米。 
             // Converts the printer's hard margin (given in hundredths of an inch) into an offset
             // that is subtracted from every item position.
-            float x = (float)e.PageSettings.HardMarginX/10F * 2.45F;
-            float y=(float)e.PageSettings.HardMarginY/10F * 2.45F;
+            float x = (float)e.PageSettings.HardMarginX/10F * 2.54F;
+            float y=(float)e.PageSettings.HardMarginY/10F * 2.54F;
             foreach(DataItem dt in _Pager.Items.Values)
             {
                 // Items with empty values are not drawn at all, whatever their type.
@@ -116,18 +116,23 @@ namespace Qualevex.DllPrint
                 switch(dt.iType)
                 {
                     case 0:
-                        FontStyle fs = (FontStyle)Enum.Parse(typeof(FontStyle), dt.Style); 
-                        Font ft= new Font(dt.FontName,dt.FontSize,fs);
-                        SolidBrush sb = new SolidBrush(Color.FromArgb(dt.FontColor));
+                        // An item with no font or colour yet (empty Style, size 0, colour 0), as
+                        // the short AddInfo overloads leave it, prints in the regular default font
+                        // in black, as the main window shows it.
+                        FontStyle fs = dt.Style.Length > 0 ? (FontStyle)Enum.Parse(typeof(FontStyle), dt.Style) : FontStyle.Regular; 
+                        Font ft= new Font(dt.FontName,dt.FontSize > 0 ? dt.FontSize : SystemFonts.DefaultFont.Size,fs);
+                        SolidBrush sb = new SolidBrush(dt.FontColor != 0 ? Color.FromArgb(dt.FontColor) : Color.Black);
                         g.DrawString(dt.FormatValue, ft, sb, dt.X-x,dt.Y-y);
+                        ft.Dispose();
+                        sb.Dispose();
                         break;
                     case 1:
                         // An image that cannot be loaded is skipped silently, and the rest of the
                         // page still prints.
                         try
                         {
-                            Image img = Image.FromFile(dt.ItemValue);
-                            g.DrawImage(img, dt.X-x, dt.Y-y);
+                            using (Image img = Image.FromFile(dt.ItemValue))
+                                g.DrawImage(img, dt.X-x, dt.Y-y);
                         }
                         catch
                         {
@@ -140,8 +145,8 @@ namespace Qualevex.DllPrint
                         // skips the line silently.
                         try
                         {
-                            Pen p = new Pen(Color.FromArgb(dt.FontColor), dt.Y);
-                            g.DrawLine(p, float.Parse(xy[0]), float.Parse(xy[1]), float.Parse(xy[2]), float.Parse(xy[3]));
+                            using (Pen p = new Pen(Color.FromArgb(dt.FontColor), dt.Y))
+                                g.DrawLine(p, float.Parse(xy[0]), float.Parse(xy[1]), float.Parse(xy[2]), float.Parse(xy[3]));
                         }
                         catch
                         {
@@ -259,19 +264,23 @@ namespace Qualevex.DllPrint
         /// <param name="FileName">文件名【全路径】</param>
         public string SaveAsTemplate(string FileName)
         {
-            // SaveTemplate returns "" on failure, and that empty name is then stored as the
-            // current file.
-            _TemplateFileName = DataHelper.SaveTemplate(_Pager, FileName);
-            _Pager.XmlFile = _TemplateFileName;
-            return _TemplateFileName;
+            // SaveTemplate returns "" on failure; the current file then stays as it was.
+            string saved = DataHelper.SaveTemplate(_Pager, FileName);
+            if (saved.Length > 0)
+            {
+                _TemplateFileName = saved;
+                _Pager.XmlFile = _TemplateFileName;
+            }
+            return saved;
         }
 
         /// <summary>
         /// 保存模板
         /// </summary>
-        public void SaveTemplate()
+        /// <returns>the file written, or "" when the write failed</returns>
+        public string SaveTemplate()
         {
-            DataHelper.SaveTemplate(_Pager, _TemplateFileName);
+            return DataHelper.SaveTemplate(_Pager, _TemplateFileName);
         }
         /// <summary>
         /// 加载模板
@@ -315,16 +324,17 @@ namespace Qualevex.DllPrint
         /// 更改模板
         /// </summary>
         /// <param name="TemplateFileName">模板文件的路径 （支持.smb和.xml格式）</param>
-        /// <returns></returns>
-        public void ChangeTemplate(string TemplateFileName)
+        /// <returns>false when the file could not be loaded and the current template stays</returns>
+        public bool ChangeTemplate(string TemplateFileName)
         {
             try
             {
                 Template newTemp = DataHelper.LoadTemplate(TemplateFileName);
                 ChangeTemplate(newTemp);
+                return true;
             }
             catch
-            { }
+            { return false; }
         }
     }
 

@@ -26,8 +26,9 @@ namespace Qualevex.DllPrint
 
             bool wasEmpty = reader.IsEmptyElement;
 
-            // An empty element means an empty dictionary and has no end tag to consume.
-            if (wasEmpty || !reader.Read())
+            // An empty element means an empty dictionary: it is read past and has no end tag to
+            // consume.
+            if (!reader.Read() || wasEmpty)
                 return;
 
             while (reader.NodeType != XmlNodeType.EndElement)

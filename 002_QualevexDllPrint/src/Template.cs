@@ -119,11 +119,12 @@ namespace Qualevex.DllPrint
             get
             {
                 // When the referenced file is gone, the picture is restored from the embedded
-                // Base64 data, so templates keep working without the file.
+                // Base64 data, so templates keep working without the file. A picture already
+                // decoded or set is kept.
                 if (_BackImage != null && _BackImage.Length > 0)
                 {
                     string filename = AppDomain.CurrentDomain.BaseDirectory + "//" + _BackImage;
-                    if (!File.Exists(filename))
+                    if (!File.Exists(filename) && _BackImg == null)
                     {
                         _BackImg = StringToImage(_ImgData);
  
@@ -189,7 +190,7 @@ namespace Qualevex.DllPrint
         {
             try
             {
-                Image img = Image.FromFile(AppDomain.CurrentDomain.BaseDirectory + "//" + imgfile);
+                using (Image img = Image.FromFile(AppDomain.CurrentDomain.BaseDirectory + "//" + imgfile))
                 using (MemoryStream strem = new MemoryStream())
                 {
                     img.Save(strem, ReImgFormat(Path.GetExtension(imgfile)));
@@ -220,12 +221,11 @@ namespace Qualevex.DllPrint
             try
             {
                 byte[] bytes = Convert.FromBase64String(PicString);
-                using (MemoryStream ms = new MemoryStream(bytes))
-                {
-                    Image img = Image.FromStream(ms);
-                    ms.Close();
-                    return img;
-                }
+                // GDI+ reads the picture from its stream while it is drawn or saved, so the stream
+                // stays open as long as the image lives.
+                MemoryStream ms = new MemoryStream(bytes);
+                Image img = Image.FromStream(ms);
+                return img;
             }
             catch (Exception)
             {
