@@ -104,6 +104,44 @@ namespace Tests
         }
 
         [Fact]
+        public void AFileServedWithoutALengthArrivesWhole()
+        {
+            byte[] data = new byte[20000];
+            new Random(2).NextBytes(data);
+            System.Net.Sockets.TcpListener free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            free.Start();
+            string url = "http://localhost:" + ((System.Net.IPEndPoint)free.LocalEndpoint).Port + "/";
+            free.Stop();
+            System.Net.HttpListener server = new System.Net.HttpListener();
+            server.Prefixes.Add(url);
+            server.Start();
+            // Every request gets the whole file, chunked, so no length is known beforehand.
+            System.Threading.ThreadPool.QueueUserWorkItem(delegate
+            {
+                try
+                {
+                    while (true)
+                    {
+                        System.Net.HttpListenerContext ctx = server.GetContext();
+                        ctx.Response.SendChunked = true;
+                        ctx.Response.OutputStream.Write(data, 0, data.Length);
+                        ctx.Response.Close();
+                    }
+                }
+                catch { }
+            });
+            string target = Path.Combine(Ui.NewDir(), "chunked.bin");
+            string saved = null;
+            FileDownload fd = new FileDownload(url + "chunked.bin", 3, target);
+            fd.CompleteDownload += (s, e) => saved = e.SaveFileName;
+            fd.Start();
+            Ui.Until(() => saved != null);
+            server.Close();
+            Assert.Equal(target, saved);
+            Assert.Equal(data, File.ReadAllBytes(target));
+        }
+
+        [Fact]
         public void AMissingFileRaisesTheErrorThenCompletesWithoutAFile()
         {
             string events = "";

@@ -9,8 +9,8 @@ namespace Update
     {
         public bool[] threadw;
         public string[] filenamew;
-        public int[] filestartw;
-        public int[] filesizew;
+        public long[] filestartw;
+        public long[] filesizew;
         public string strurl;
         public bool hb;
         public int thread;
@@ -103,41 +103,43 @@ namespace Update
                 catch (Exception ex)
                 {
                     this.ErrMessage = ex.Message;
+                    // With no one to ask, the error is not retried and the download fails.
+                    DownloadErrorEventArgs myEventErr = new DownloadErrorEventArgs();
+                    myEventErr.tag = tag;
+                    myEventErr.Message = ex.Message;
                     if (this._DownloadError != null)
-                    {
-                        DownloadErrorEventArgs myEventErr = new DownloadErrorEventArgs();
-                        myEventErr.tag = tag;
-                        myEventErr.Message = ex.Message;
                         this._DownloadError(this, myEventErr);
-                        if (myEventErr.isCancel)
+                    if (myEventErr.isCancel)
+                    {
+                        Thread.Sleep(1000);
+                        continue;
+                    }
+                    else
+                    {
+                        this.Downloading = false;
+                        if (this._CompleteDownload != null)
                         {
-                            Thread.Sleep(1000);
-                            continue;
+                            CompleteDownloadEventArgs myEvent = new CompleteDownloadEventArgs();
+                            myEvent.SaveFileName = "";
+                            myEvent.tag = tag;
+                            this._CompleteDownload(this, myEvent);
                         }
-                        else
-                        {
-                            this.Downloading = false;
-                            if (this._CompleteDownload != null)
-                            {
-                                CompleteDownloadEventArgs myEvent = new CompleteDownloadEventArgs();
-                                myEvent.SaveFileName = "";
-                                myEvent.tag = tag;
-                                this._CompleteDownload(this, myEvent);
-                            }
-                            return;
-                        }
+                        return;
                     }
                 }
                 break;
             } while (true);
 
+            // A length of -1 (none given) cannot be split: one thread then reads to the end.
+            if (FileLength < 0)
+                thread = 1;
             this.threadw = new bool[thread];
             this.filenamew = new string[thread];
-            this.filestartw = new int[thread];
-            this.filesizew = new int[thread];
+            this.filestartw = new long[thread];
+            this.filesizew = new long[thread];
 
-            int pos = (int)FileLength / thread;
-            int lastpos = pos + (int)FileLength % thread;
+            long pos = FileLength / thread;
+            long lastpos = pos + FileLength % thread;
 
             for (int i = 0; i < thread; i++)
             {
@@ -218,24 +220,28 @@ namespace Update
             }
             else
             {
-                System.IO.FileStream files = new System.IO.FileStream(this.SaveFileName, System.IO.FileMode.Create);
-                byte[] nbytes = new byte[512];
-                for (int i = 0; i < this.thread; i++)
+                using (System.IO.FileStream files = new System.IO.FileStream(this.SaveFileName, System.IO.FileMode.Create))
                 {
-                    System.IO.FileStream fileread = new System.IO.FileStream(this.filenamew[i], System.IO.FileMode.Open);
-                    while (true)
+                    byte[] nbytes = new byte[512];
+                    for (int i = 0; i < this.thread; i++)
                     {
-                        int nread = fileread.Read(nbytes, 0, 512);
-                        if (nread <= 0)
+                        using (System.IO.FileStream fileread = new System.IO.FileStream(this.filenamew[i], System.IO.FileMode.Open))
                         {
-                            break;
+                            while (true)
+                            {
+                                int nread = fileread.Read(nbytes, 0, 512);
+                                if (nread <= 0)
+                                {
+                                    break;
+                                }
+                                files.Write(nbytes, 0, nread);
+                            }
+                            fileread.Close();
                         }
-                        files.Write(nbytes, 0, nread);
+                        System.IO.File.Delete(this.filenamew[i]);
                     }
-                    fileread.Close();
-                    System.IO.File.Delete(this.filenamew[i]);
+                    files.Close();
                 }
-                files.Close();
                 this.CompleteTime = DateTime.Now;
                 this.Downloading = false;
                 if (this._CompleteDownload != null)

@@ -56,7 +56,10 @@ namespace Update
             try
             {
                 myRequest = (HttpWebRequest)System.Net.WebRequest.Create(strUrl);
-                myRequest.AddRange(fdown.filestartw[threadh], fdown.filestartw[threadh] + fdown.filesizew[threadh]);
+                if (fdown.FileLength < 0)
+                    myRequest.AddRange(fdown.filestartw[threadh]);
+                else
+                    myRequest.AddRange(fdown.filestartw[threadh], fdown.filestartw[threadh] + fdown.filesizew[threadh]);
                 istream = myRequest.GetResponse().GetResponseStream();
                 nreadsize = istream.Read(nbytes, 0, 512);
                 while (nreadsize > 0)
@@ -80,6 +83,8 @@ namespace Update
             catch (Exception ex)
             {
                 files.Close();
+                if (istream != null)
+                    istream.Close();
                 if (this._DownloadError != null)
                 {
                     DownloadErrorEventArgs myEvent = new DownloadErrorEventArgs();
