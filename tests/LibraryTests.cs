@@ -140,6 +140,8 @@ namespace Tests
         {
             System.Windows.Forms.Form f = Ui.MainForm();
             f.Invoke(new System.Windows.Forms.MethodInvoker(f.Close));
+            // The config beside the program is used wherever the program was started from.
+            Environment.CurrentDirectory = Path.GetTempPath();
             AppSettingsHelper.SetValue("k", "甲", ConfigFileType.AppConfig);
             string r = AppSettingsHelper.GetValue("k", ConfigFileType.AppConfig);
             AppSettingsHelper.SetValue("k", "乙", ConfigFileType.AppConfig);

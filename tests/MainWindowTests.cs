@@ -93,6 +93,13 @@ namespace Tests
                 int left = Label(f, "乙").Left;
                 Key(f, Keys.Right);
                 Assert.Equal(left + 1, Label(f, "乙").Left);
+                // Cancelling the open dialog keeps the template as it is, unsaved move included.
+                Ui.Modal(() => Click(f, "tnOpen_Click"), d =>
+                {
+                    d.BeginInvoke(new MethodInvoker(((Button)Ui.Get(Ui.Get(d, "owner"), "cancelButton")).PerformClick));
+                    return true;
+                });
+                Assert.Equal(left + 1, Label(f, "乙").Left);
                 List<string> messages = new List<string>();
                 Ui.Modal(() => Click(f, "tnSaveAs_Click"), Ui.Message(messages));
                 Assert.Equal(new[] { "模板已保存！" }, messages);
@@ -131,6 +138,11 @@ namespace Tests
                 Assert.Equal(new[] { "新模板已保存！" }, messages);
                 Assert.Equal("13800000000", Print.LoadTemplate(file).Items["收件人电话"].ItemValue);
                 Assert.Equal("快递打印助手 - " + file, f.Text);
+                // A save that cannot write (the file is now a folder) says so.
+                File.Delete(file);
+                Directory.CreateDirectory(file);
+                Ui.Modal(() => Click(f, "tmnuSaveMB_Click"), Ui.Message(messages));
+                Assert.Equal("模板保存失败！", messages[1]);
                 f.Dispose();
             });
         }

@@ -37,10 +37,9 @@ namespace Qualevex.KDDPrint
 
             try
             {
-				// The XPath starts with "//", so it searches the whole document, not only
-				// appSettings; the first matching add anywhere wins. A key containing a single
-				// quote breaks the query and lands in the catch.
-				XmlElement elem = (XmlElement)node.SelectSingleNode("//add[@key='" + key + "']");
+				// Only the add entries directly under appSettings are searched. A key containing
+				// a single quote breaks the query and lands in the catch.
+				XmlElement elem = (XmlElement)node.SelectSingleNode("add[@key='" + key + "']");
 				if (elem != null)
 				{
 					// if element found then you modify its attribute
@@ -78,7 +77,7 @@ namespace Qualevex.KDDPrint
 			if (node == null)
 				throw new InvalidOperationException("appSettings section not found");
 
-			XmlElement elem = (XmlElement)node.SelectSingleNode("//add[@key='" + key + "']");
+			XmlElement elem = (XmlElement)node.SelectSingleNode("add[@key='" + key + "']");
 			if (elem != null)
 				return elem.GetAttribute("value");
 			else	// no matched element
@@ -123,7 +122,7 @@ namespace Qualevex.KDDPrint
 				if (node == null)
 					throw new InvalidOperationException("appSettings section not found");
 
-				XmlElement elem = (XmlElement)node.SelectSingleNode("//add[@key='" + elementKey + "']");
+				XmlElement elem = (XmlElement)node.SelectSingleNode("add[@key='" + elementKey + "']");
 				// If no element matches, elem is null and RemoveChild throws, which the catch
 				// turns into false.
 				node.RemoveChild(elem);
@@ -153,7 +152,7 @@ namespace Qualevex.KDDPrint
 				if (node == null)
 					throw new InvalidOperationException("appSettings section not found");
 
-				XmlElement elem = (XmlElement)node.SelectSingleNode("//add[@key='" + elementKey + "']");
+				XmlElement elem = (XmlElement)node.SelectSingleNode("add[@key='" + elementKey + "']");
 				// Despite the method name, this removes the matching entry exactly like
 				// RemoveElement.
 				node.RemoveChild(elem);
@@ -173,11 +172,10 @@ namespace Qualevex.KDDPrint
 		/// </summary>
 		private static XmlDocument loadConfigDoc(XmlDocument cfgDoc, ConfigFileType cfgType)
 		{
-				// The path is relative, so it resolves against the current working directory;
-				// docName is also what saveConfigDoc writes to, so a load must run before every
-				// save.
-				docName= Assembly.GetEntryAssembly().GetName().Name;
-				docName+= ".exe.config";
+				// The running program's own config file (Qualevex.KDDPrint.exe.config beside
+				// it), wherever it was started from; docName is also what saveConfigDoc writes
+				// to, so a load must run before every save.
+				docName= AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
 				// With no resolver set, external DTDs and entities are not fetched while loading.
 				cfgDoc.XmlResolver = null;
 				cfgDoc.Load(docName);

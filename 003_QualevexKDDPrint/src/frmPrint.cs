@@ -118,6 +118,9 @@ namespace Qualevex.KDDPrint
         public frmPrint(Single width, Single height)
         {
             this.PrintDoc = new Print();
+            // The page is laid out from the template, so the size goes there first.
+            this.PrintDoc.Pager.PagerWidth = width;
+            this.PrintDoc.Pager.PagerHeight = height;
             this.InitializeComponent();
             this.PagerWidth = width;
             this.PagerHeight = height;
@@ -182,9 +185,9 @@ namespace Qualevex.KDDPrint
         }
         
 
-        public void UseThisTemplate(string mbfile)
+        public bool UseThisTemplate(string mbfile)
         {
-            PrintDoc.ChangeTemplate(mbfile);
+            return PrintDoc.ChangeTemplate(mbfile);
         }
 
         public void SetPrintPager()
@@ -306,7 +309,10 @@ namespace Qualevex.KDDPrint
                 i += Convert.ToInt32(10 * WPagerToWork);
             }
             g.Dispose();
+            // The ruler drawn on the last layout is released once replaced.
+            Image old = hBC.Image;
             hBC.Image = HXBC;
+            if (old != null) old.Dispose();
 
             //处理纵向标尺
             int h = WorkAreaHeight;
@@ -323,7 +329,11 @@ namespace Qualevex.KDDPrint
                 j += Convert.ToInt32(10 * HPagerToWork);
             }
             g.Dispose();
+            old = sBc.Image;
             sBc.Image = SXBC;        
+            if (old != null) old.Dispose();
+            f.Dispose();
+            b.Dispose();
         }
 
         /// <summary>
@@ -355,7 +365,16 @@ namespace Qualevex.KDDPrint
             SetFormTitle();
             panel1.Visible = false;
             SetPagerByTemplate();
+            Control[] removed = new Control[panel1.Controls.Count];
+            panel1.Controls.CopyTo(removed, 0);
             panel1.Controls.Clear();
+            // The removed labels are disposed, and so are the pictures that image labels loaded.
+            foreach (myLabel lb in removed)
+            {
+                Image img = lb.Image;
+                lb.Dispose();
+                if (img != null) img.Dispose();
+            }
             SelectLabel = null;
             SetItemBtnStatue();
 
@@ -383,7 +402,7 @@ namespace Qualevex.KDDPrint
                 // sized to the image's pixel size.
                 if (lable.iType == 1)      //图片
                 {
-                    if (this.Text.Length > 0)
+                    if (lable.Text.Length > 0)
                         lable.Tag = lable.Text;
                     Image image = Image.FromFile(lable.Tag.ToString());
                     lable.Image = image;
@@ -393,7 +412,7 @@ namespace Qualevex.KDDPrint
                 else       //否则是文字
                 {
                     // A colour value of 0 leaves the default fore colour.
-                    if (item.FontColor > 0)
+                    if (item.FontColor != 0)
                         lable.ForeColor = Color.FromArgb(item.FontColor);
 
                     // Style holds a FontStyle name such as "Bold" or "Bold, Italic", as written by
@@ -518,19 +537,20 @@ namespace Qualevex.KDDPrint
             }
         }
 
-        private void SaveTemplate()
+        private string SaveTemplate()
         {
             GetTemplateData();
-            PrintDoc.SaveTemplate();
+            return PrintDoc.SaveTemplate();
         }
 
-        private void SaveAsTemplate(string filename)
+        private string SaveAsTemplate(string filename)
         {
             //将界面上的信息项保存到打印文档
             GetTemplateData();
             //打印文档保存到文件
-            PrintDoc.SaveAsTemplate(filename);
+            string saved = PrintDoc.SaveAsTemplate(filename);
             SetFormTitle();
+            return saved;
         }
         #endregion
 
@@ -788,6 +808,7 @@ namespace Qualevex.KDDPrint
         /// </summary>
         private void LoadBackImg(string file)
         {
+            Image old = panel1.BackgroundImage;
             //如果新模板中有背景图像，不为空,并且有文件名
             if (System.IO.File.Exists(AppDir + "\\" + file))
             {
@@ -796,6 +817,10 @@ namespace Qualevex.KDDPrint
             }
             else
                 panel1.BackgroundImage = PrintDoc.Pager.BackImg;            
+            // A picture loaded from the file on the last layout is released; a template's own
+            // BackImg is not.
+            if (old != null && old != panel1.BackgroundImage && old != PrintDoc.Pager.BackImg)
+                old.Dispose();
         }
 
         private void SetItemFont()
@@ -903,8 +928,10 @@ namespace Qualevex.KDDPrint
             sfdSave.FileName = PrintDoc.Pager.title;
             if (sfdSave.ShowDialog(this) == DialogResult.OK)
             {
-                SaveAsTemplate(sfdSave.FileName);
-                System.Windows.Forms.MessageBox.Show("新模板已保存！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                if (SaveAsTemplate(sfdSave.FileName).Length > 0)
+                    System.Windows.Forms.MessageBox.Show("新模板已保存！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                else
+                    MessageBox.Show("模板保存失败！", "出错", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -919,8 +946,10 @@ namespace Qualevex.KDDPrint
             }
             else
             {
-                SaveTemplate();
-                System.Windows.Forms.MessageBox.Show("模板已保存！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                if (SaveTemplate().Length > 0)
+                    System.Windows.Forms.MessageBox.Show("模板已保存！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                else
+                    MessageBox.Show("模板保存失败！", "出错", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
      
@@ -960,6 +989,7 @@ namespace Qualevex.KDDPrint
             {
                 System.Windows.Forms.MessageBox.Show(ex.Message, "打印出错", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
+            dlg.Dispose();
         }
 
         private void tnPrintPreview_Click(object sender, EventArgs e)
@@ -974,8 +1004,7 @@ namespace Qualevex.KDDPrint
         private void OpenTemplate()
         {
             ofdOpen.Multiselect = false;
-            ofdOpen.ShowDialog();
-            if (ofdOpen.FileName.Length > 0)
+            if (ofdOpen.ShowDialog() == DialogResult.OK && ofdOpen.FileName.Length > 0)
             {                
                 Template template = Print.LoadTemplate(ofdOpen.FileName);
                 if (template != null)
