@@ -115,21 +115,22 @@ namespace Tests
             System.Net.HttpListener server = new System.Net.HttpListener();
             server.Prefixes.Add(url);
             server.Start();
-            // Every request gets the whole file, chunked, so no length is known beforehand.
-            System.Threading.ThreadPool.QueueUserWorkItem(delegate
+            // Every request gets the whole file, chunked, so no length is known beforehand. No
+            // thread waits on the listener, so the test domain unloads cleanly.
+            AsyncCallback serve = null;
+            serve = ar =>
             {
                 try
                 {
-                    while (true)
-                    {
-                        System.Net.HttpListenerContext ctx = server.GetContext();
-                        ctx.Response.SendChunked = true;
-                        ctx.Response.OutputStream.Write(data, 0, data.Length);
-                        ctx.Response.Close();
-                    }
+                    System.Net.HttpListenerContext ctx = server.EndGetContext(ar);
+                    server.BeginGetContext(serve, null);
+                    ctx.Response.SendChunked = true;
+                    ctx.Response.OutputStream.Write(data, 0, data.Length);
+                    ctx.Response.Close();
                 }
-                catch { }
-            });
+                catch { } // the size request is aborted once its headers are read
+            };
+            server.BeginGetContext(serve, null);
             string target = Path.Combine(Ui.NewDir(), "chunked.bin");
             string saved = null;
             FileDownload fd = new FileDownload(url + "chunked.bin", 3, target);
