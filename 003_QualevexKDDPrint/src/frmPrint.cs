@@ -368,13 +368,9 @@ namespace Qualevex.KDDPrint
             Control[] removed = new Control[panel1.Controls.Count];
             panel1.Controls.CopyTo(removed, 0);
             panel1.Controls.Clear();
-            // The removed labels are disposed, and so are the pictures that image labels loaded.
-            foreach (myLabel lb in removed)
-            {
-                Image img = lb.Image;
+            // The removed labels are disposed, each with the picture it loaded.
+            foreach (Control lb in removed)
                 lb.Dispose();
-                if (img != null) img.Dispose();
-            }
             SelectLabel = null;
             SetItemBtnStatue();
 

@@ -88,6 +88,15 @@ namespace Qualevex.KDDPrint
 			base.OnMouseLeave (e);
 		}
 
+		//图片项的图像由本标签加载，随标签一起释放
+		protected override void Dispose(bool disposing)
+		{
+			Image img = this.Image;
+			base.Dispose(disposing);
+			if (disposing && img != null)
+				img.Dispose();
+		}
+
 		private void InitializeComponent() 
 		{
 			this.SuspendLayout();
