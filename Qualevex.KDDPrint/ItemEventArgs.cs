@@ -15,11 +15,11 @@ namespace Qualevex.KDDPrint
 	}
 
 	/// <summary>
-	/// 修改信息项事件参数：SoruceItem 为原信息项，NewItem 为修改后的信息项
+	/// 修改信息项事件参数：SourceItem 为原信息项，NewItem 为修改后的信息项
 	/// </summary>
 	public class EditItemEventArgs : EventArgs
 	{
-		public DataItem SoruceItem;
+		public DataItem SourceItem;
 		public DataItem NewItem;
 		public string ErrMessage;
 		public bool isOk;
@@ -51,7 +51,7 @@ namespace Qualevex.KDDPrint
 			else
 			{
 				EditItemEventArgs e = new EditItemEventArgs();
-				e.SoruceItem = source;
+				e.SourceItem = source;
 				e.NewItem = item;
 				edit(e);
 				isOk = e.isOk;

@@ -27,12 +27,12 @@ namespace Qualevex.KDDPrint
 		/// 必需的设计器变量。
 		/// </summary>
 		private System.ComponentModel.IContainer components = null;
-		private DataItem SoruceItem;
+		private DataItem SourceItem;
 
 		public delegate void AddImageItemOk(object sender, AddItemEventArgs e);
 		public event AddImageItemOk AddItemOkHandle;
 		public delegate void EditImageItemOk(object sender, EditItemEventArgs e);
-		public event EditImageItemOk EditImageOkHandel;
+		public event EditImageItemOk EditImageOkHandle;
 
 		/// <summary>
 		/// 增加图像项：名称和位置（毫米）
@@ -51,7 +51,7 @@ namespace Qualevex.KDDPrint
 		public frmAddImage(DataItem item)
 		{
 			InitializeComponent();
-			SoruceItem = item;
+			SourceItem = item;
 			this.Text = "图像项属性";
 			txtName.Text = item.ItemKey;
 			txtFile.Text = item.ItemValue;
@@ -75,9 +75,9 @@ namespace Qualevex.KDDPrint
 			item.X = Convert.ToSingle(numX.Value);
 			item.Y = Convert.ToSingle(numY.Value);
 			item.iType = 1;
-			ItemDialog.Confirm(this, item, SoruceItem,
+			ItemDialog.Confirm(this, item, SourceItem,
 				delegate(AddItemEventArgs add) { if(AddItemOkHandle!=null) AddItemOkHandle(this,add); },
-				delegate(EditItemEventArgs edit) { if(EditImageOkHandel!=null) EditImageOkHandel(this,edit); });
+				delegate(EditItemEventArgs edit) { if(EditImageOkHandle!=null) EditImageOkHandle(this,edit); });
 		}
 
 		private void btnCancel_Click(object sender, System.EventArgs e)

@@ -29,7 +29,7 @@ namespace Qualevex.KDDPrint
 		/// 必需的设计器变量。
 		/// </summary>
 		private System.ComponentModel.IContainer components = null;
-		private DataItem SoruceItem;
+		private DataItem SourceItem;
 
 		public delegate void AddItemOk(object sender, AddItemEventArgs e);
 		public event AddItemOk AddItemOkHandle;
@@ -54,7 +54,7 @@ namespace Qualevex.KDDPrint
 		public frmAddText(DataItem item)
 		{
 			InitializeComponent();
-			SoruceItem = item;
+			SourceItem = item;
 			this.Text = "信息项属性";
 			txtName.Text = item.ItemKey;
 			cboValue.Text = item.ItemValue;
@@ -77,7 +77,7 @@ namespace Qualevex.KDDPrint
 			item.X = Convert.ToSingle(numX.Value);
 			item.Y = Convert.ToSingle(numY.Value);
 			item.iType = 0;
-			ItemDialog.Confirm(this, item, SoruceItem,
+			ItemDialog.Confirm(this, item, SourceItem,
 				delegate(AddItemEventArgs add) { if(AddItemOkHandle!=null) AddItemOkHandle(this,add); },
 				delegate(EditItemEventArgs edit) { if(EditItemOkHandle!=null) EditItemOkHandle(this,edit); });
 		}

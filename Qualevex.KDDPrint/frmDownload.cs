@@ -21,8 +21,8 @@ namespace Qualevex.KDDPrint
 		private System.ComponentModel.IContainer components = null;
 		private Update.UpdateService.kdd kds;
 
-		public delegate void DownloadComplteHander(Template t);
-		public event DownloadComplteHander DownloadComplte;
+		public delegate void DownloadCompleteHandler(Template t);
+		public event DownloadCompleteHandler DownloadComplete;
 
 		public frmDownload()
 		{
@@ -79,7 +79,7 @@ namespace Qualevex.KDDPrint
 			}
 			// 下载的模板还不是本地文件，保存时需要另存为
 			t.XmlFile = "";
-			if(DownloadComplte!=null) DownloadComplte(t);
+			if(DownloadComplete!=null) DownloadComplete(t);
 			this.Close();
 		}
 

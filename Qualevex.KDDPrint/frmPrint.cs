@@ -38,8 +38,8 @@ namespace Qualevex.KDDPrint
         private Image SXBC;
         //标尺宽度或高
         private const int BCWidthOrHeight = 12;
-        private const int BCMarin = 2;         //距离左边缘
-        private const int AreaMarin = 20;       //需要边距
+        private const int BCMargin = 2;         //距离左边缘
+        private const int AreaMargin = 20;       //需要边距
         private const int TnWidth = 465;
         private const string AutoAddByTemplate = "AUTO";
         private int WindowMinHeight;
@@ -49,7 +49,7 @@ namespace Qualevex.KDDPrint
         private string AdUrl;
         private string AppDir;
         private string AppTitle;
-        private string CompterKey;
+        private string ComputerKey;
 
         private bool isChange;
 
@@ -68,7 +68,7 @@ namespace Qualevex.KDDPrint
         private ToolStripButton tnColor;
         private ToolStripButton tnDelete;
         private ToolStripSeparator toolStripSeparator1;
-        private ToolStripButton tnSaveAs;
+        private ToolStripButton tnSave;
         private ToolStripSeparator toolStripSeparator2;
         private ToolStripButton tnPrint;
         private ToolStripButton tnPrintPreview;
@@ -97,17 +97,17 @@ namespace Qualevex.KDDPrint
         private ToolStripMenuItem imnuAddPic;
         private ToolStripMenuItem imnuDel;
         private ToolStripSeparator toolStripSeparator4;
-        private ToolStripMenuItem imnuParg;
+        private ToolStripMenuItem imnuInfo;
         private ToolStripMenuItem imnuFont;
         private ToolStripMenuItem imnuColor;
-        private ToolStripMenuItem onumPager;
+        private ToolStripMenuItem omnu;
         private ToolStripMenuItem omnuPager;
-        private ToolStripMenuItem onumPrivew;
-        private ToolStripMenuItem onumPrint;
-        private ToolStripMenuItem hnum;
-        private ToolStripMenuItem hnumHelp;
-        private ToolStripMenuItem hnumUpdate;
-        private ToolStripMenuItem hnumAbout;
+        private ToolStripMenuItem omnuPreview;
+        private ToolStripMenuItem omnuPrint;
+        private ToolStripMenuItem hmnu;
+        private ToolStripMenuItem hmnuHelp;
+        private ToolStripMenuItem hmnuUpdate;
+        private ToolStripMenuItem hmnuAbout;
         private ToolStripMenuItem omnuCopy;
         private WebBrowser webAd;
         private PrintDialog printDialog1;
@@ -142,19 +142,19 @@ namespace Qualevex.KDDPrint
         {
             AppDir = Application.StartupPath;
             AppTitle = ConfigurationManager.AppSettings["AppTitle"];
-            // CompterKey must be set before any upload, because UploadTemplate passes it to
+            // ComputerKey must be set before any upload, because UploadTemplate passes it to
             // frmUpload.
-            CompterKey = GetDriverNumber("C");
+            ComputerKey = GetDriverNumber("C");
             // The ad page is requested with this machine's volume serial, so the same key is also
             // passed to the upload dialog.
-            AdUrl = "http://www.printhelper.example/kdad.aspx?uid=" + CompterKey;
+            AdUrl = "http://www.printhelper.example/kdad.aspx?uid=" + ComputerKey;
             webAd.Navigate(AdUrl);
 
             // The page size must be laid out before the items are shown, because ViewDataItem
             // positions labels using WPagerToWork and HPagerToWork.
             SetPrintPager();
             ViewAllInfoItem();
-            SetItemBtnStatue();
+            SetItemBtnStatus();
 
             // These limits are enforced in frmPrint_Resize, which snaps the window back up to
             // them.
@@ -229,11 +229,11 @@ namespace Qualevex.KDDPrint
             //根据打印区域容器大小调整显示工作区容器大小
             panel2.Top = 0;
             panel2.Left = 0;
-            // If the page and rulers fit with AreaMarin to spare, the page is centred in panel2.
+            // If the page and rulers fit with AreaMargin to spare, the page is centred in panel2.
             // Otherwise panel2 grows to the page size and the scroll bars of panel3 take over.
-            if (AreaWidth + AreaMarin < panel3.Width)    //如果有边距足以显示
+            if (AreaWidth + AreaMargin < panel3.Width)    //如果有边距足以显示
             {
-                panel2.Width = panel3.Width - AreaMarin;               //那工作区将显示有边距，且宽度为打印区域容器的宽度减两倍边距和两个标尺
+                panel2.Width = panel3.Width - AreaMargin;               //那工作区将显示有边距，且宽度为打印区域容器的宽度减两倍边距和两个标尺
                 //左标尺不用设置
                 panel1.Left = (panel2.Width - WorkAreaWidth + BCWidthOrHeight) / 2;    //工作区边距
             }
@@ -243,9 +243,9 @@ namespace Qualevex.KDDPrint
                 panel1.Left = BCWidthOrHeight;
             }
 
-            if (AreaHeight + AreaMarin < panel3.Height)
+            if (AreaHeight + AreaMargin < panel3.Height)
             {
-                panel2.Height = panel3.Height - AreaMarin;
+                panel2.Height = panel3.Height - AreaMargin;
                 panel1.Top = (panel2.Height - WorkAreaHeight + BCWidthOrHeight) / 2;
             }
             else
@@ -265,7 +265,7 @@ namespace Qualevex.KDDPrint
             hBC.Height = BCWidthOrHeight;
             hBC.Top = panel1.Top - BCWidthOrHeight;
             hBC.Left = panel1.Left;
-            HLine.Top = hBC.Top - BCMarin;
+            HLine.Top = hBC.Top - BCMargin;
             HLine.Left = hBC.Left;
 
             //调整纵向标尺
@@ -274,7 +274,7 @@ namespace Qualevex.KDDPrint
             sBc.Top = panel1.Top;
             sBc.Left = panel1.Left - BCWidthOrHeight;
             SLine.Top = sBc.Top;
-            SLine.Left = sBc.Left - BCMarin;
+            SLine.Left = sBc.Left - BCMargin;
 
             // Keeps the form's copy of the page size in step with the template, so GetTemplateData
             // writes back the same size.
@@ -302,7 +302,7 @@ namespace Qualevex.KDDPrint
             int xp = 0;
             for (int i = 0; i < w; xp++)
             {
-                g.DrawString(xp.ToString(), f, b, i, BCMarin);    //显示最下面
+                g.DrawString(xp.ToString(), f, b, i, BCMargin);    //显示最下面
                 // One tick every 10 mm, labelled 0, 1, 2 and so on. At 96 dpi the step is
                 // Convert.ToInt32(37.8), which gives 38 px. The step must stay positive or the
                 // loop never ends.
@@ -325,7 +325,7 @@ namespace Qualevex.KDDPrint
             {
                 // Each extra digit moves the label 4 px left so that two-digit labels still fit in
                 // the 12 px strip. For example, "10" is drawn at x = 2 - 4 = -2.
-                g.DrawString(xp.ToString(), f, b, BCMarin - (xp.ToString().Length - 1) * 4, j);
+                g.DrawString(xp.ToString(), f, b, BCMargin - (xp.ToString().Length - 1) * 4, j);
                 j += Convert.ToInt32(10 * HPagerToWork);
             }
             g.Dispose();
@@ -372,7 +372,7 @@ namespace Qualevex.KDDPrint
             foreach (Control lb in removed)
                 lb.Dispose();
             SelectLabel = null;
-            SetItemBtnStatue();
+            SetItemBtnStatus();
 
             foreach (DataItem item in PrintDoc.Pager.Items.Values)
             {
@@ -388,28 +388,28 @@ namespace Qualevex.KDDPrint
         /// </summary>
         private myLabel ViewDataItem(DataItem item)
         {
-            myLabel lable;
+            myLabel label;
             if (panel1.Controls.ContainsKey(item.ItemKey))
             {
-                lable = (myLabel)panel1.Controls[item.ItemKey];
-                lable.iType = item.iType;
-                lable.Text = item.FormatValue;
+                label = (myLabel)panel1.Controls[item.ItemKey];
+                label.iType = item.iType;
+                label.Text = item.FormatValue;
                 // iType 1 is an image item. Its Tag holds the image file path, and the label is
                 // sized to the image's pixel size.
-                if (lable.iType == 1)      //图片
+                if (label.iType == 1)      //图片
                 {
-                    if (lable.Text.Length > 0)
-                        lable.Tag = lable.Text;
-                    Image image = Image.FromFile(lable.Tag.ToString());
-                    lable.Image = image;
-                    lable.Text = "";
-                    lable.Size = new Size(image.Width, image.Height);
+                    if (label.Text.Length > 0)
+                        label.Tag = label.Text;
+                    Image image = Image.FromFile(label.Tag.ToString());
+                    label.Image = image;
+                    label.Text = "";
+                    label.Size = new Size(image.Width, image.Height);
                 }
                 else       //否则是文字
                 {
                     // A colour value of 0 leaves the default fore colour.
                     if (item.FontColor != 0)
-                        lable.ForeColor = Color.FromArgb(item.FontColor);
+                        label.ForeColor = Color.FromArgb(item.FontColor);
 
                     // Style holds a FontStyle name such as "Bold" or "Bold, Italic", as written by
                     // GetTemplateData. An empty Style keeps the label's current font.
@@ -417,53 +417,53 @@ namespace Qualevex.KDDPrint
                     {
                         FontStyle style = (FontStyle)Enum.Parse(typeof(FontStyle), item.Style);
                         Font font = new Font(item.FontName, item.FontSize, style);
-                        lable.Font = font;
+                        label.Font = font;
                     }
                 }
             }
             else            //如果不存在，就新建立项目
             {
-                lable = new myLabel();
-                lable.Name = item.ItemKey;
-                lable.iType = item.iType;
-                lable.Text = item.FormatValue;
+                label = new myLabel();
+                label.Name = item.ItemKey;
+                label.iType = item.iType;
+                label.Text = item.FormatValue;
                 // Handlers are attached only when the label is created, so a reused label is never
                 // subscribed twice.
-                lable.Move += new EventHandler(Info_Move);
-                lable.MouseClick += new MouseEventHandler(newInfo_MouseClick);
-                lable.MouseDoubleClick += new MouseEventHandler(newInfo_MouseDoubleClick);
-                if (lable.iType == 1)      //图片
+                label.Move += new EventHandler(Info_Move);
+                label.MouseClick += new MouseEventHandler(newInfo_MouseClick);
+                label.MouseDoubleClick += new MouseEventHandler(newInfo_MouseDoubleClick);
+                if (label.iType == 1)      //图片
                 {
-                    lable.AutoSize = false;
+                    label.AutoSize = false;
                     if (item.ItemValue.Length > 0)
-                        lable.Tag = item.ItemValue;
-                    Image image = Image.FromFile(lable.Tag.ToString());
-                    lable.Image = image;
-                    lable.Text = "";
-                    lable.Size = new Size(image.Width, image.Height);
+                        label.Tag = item.ItemValue;
+                    Image image = Image.FromFile(label.Tag.ToString());
+                    label.Image = image;
+                    label.Text = "";
+                    label.Size = new Size(image.Width, image.Height);
                 }
                 else
                 {
-                    lable.AutoSize = true;
+                    label.AutoSize = true;
                     if (item.FontColor != 0)
-                        lable.ForeColor = Color.FromArgb(item.FontColor);
+                        label.ForeColor = Color.FromArgb(item.FontColor);
 
                     if (item.Style.Length > 0)
                     {
                         FontStyle style = (FontStyle)Enum.Parse(typeof(FontStyle), item.Style);
                         Font font = new Font(item.FontName, item.FontSize, style);
-                        lable.Font = font;
+                        label.Font = font;
                     }
                 }
-                panel1.Controls.Add(lable);
+                panel1.Controls.Add(label);
             }
-            lable.Locked = item.isLock;
+            label.Locked = item.isLock;
             // Item coordinates are stored in millimetres and converted to pixels here. For
             // example, Y = 20 mm at 96 dpi gives Top 76.
-            lable.Top = Convert.ToInt32(item.Y * HPagerToWork);
-            lable.Left = Convert.ToInt32(item.X * WPagerToWork);
-            toolTip1.SetToolTip(lable, "信息项：" + item.ItemKey);
-            return lable;
+            label.Top = Convert.ToInt32(item.Y * HPagerToWork);
+            label.Left = Convert.ToInt32(item.X * WPagerToWork);
+            toolTip1.SetToolTip(label, "信息项：" + item.ItemKey);
+            return label;
         }
 
         /// <summary>
@@ -573,7 +573,7 @@ namespace Qualevex.KDDPrint
             SelectLabel = lbl;
             Info_Move(SelectLabel, e);
             
-            SetItemBtnStatue();   
+            SetItemBtnStatus();   
          
             // Clicks less than 500 ms apart on the same label also open the properties dialog, in
             // addition to the MouseDoubleClick handler. The time is stored per label in
@@ -620,12 +620,12 @@ namespace Qualevex.KDDPrint
         private void Info_Move(object sender, EventArgs e)
         {
             myLabel lbl = (myLabel)sender;
-            HLine.Top = hBC.Top + BCMarin;
+            HLine.Top = hBC.Top + BCMargin;
             HLine.Left = hBC.Left + lbl.Left;
             HLine.Visible = (lbl.Left > 0 && lbl.Left < WorkAreaWidth);
 
             SLine.Top = sBc.Top + lbl.Top;
-            SLine.Left = sBc.Left + BCMarin;
+            SLine.Left = sBc.Left + BCMargin;
             SLine.Visible = (lbl.Top > 0 && lbl.Top < WorkAreaHeight); 
         }
 
@@ -635,7 +635,7 @@ namespace Qualevex.KDDPrint
             {
                 SelectLabel.BorderStyle = BorderStyle.None;
                 SelectLabel = null;
-                SetItemBtnStatue();
+                SetItemBtnStatus();
             }
         }
 
@@ -648,7 +648,7 @@ namespace Qualevex.KDDPrint
             GotoAddTextItem(MouseX, MouseY);
         }
 
-        private void SetItemBtnStatue()
+        private void SetItemBtnStatus()
         {
             bool b = (SelectLabel != null);
             tnDelete.Enabled = b;
@@ -714,7 +714,7 @@ namespace Qualevex.KDDPrint
         private void GotoEditImageItem(DataItem item)
         {
             frmAddImage edit = new frmAddImage(item);
-            edit.EditImageOkHandel += new frmAddImage.EditImageItemOk(edit_EditImageOkHandel);
+            edit.EditImageOkHandle += new frmAddImage.EditImageItemOk(edit_EditImageOkHandle);
             edit.ShowDialog(this);
         }
 
@@ -723,9 +723,9 @@ namespace Qualevex.KDDPrint
         /// when the key is renamed, because the old key is still in use until the delete. The lock
         /// state is carried over from the source item.
         /// </summary>
-        private void edit_EditImageOkHandel(object sender, EditItemEventArgs e)
+        private void edit_EditImageOkHandle(object sender, EditItemEventArgs e)
         {
-            if (e.SoruceItem.ItemKey != e.NewItem.ItemKey)
+            if (e.SourceItem.ItemKey != e.NewItem.ItemKey)
             {
                 if (!CheckItemKey(e.NewItem.ItemKey))
                 {
@@ -734,8 +734,8 @@ namespace Qualevex.KDDPrint
                     return;
                 }
             }
-            e.NewItem.isLock = e.SoruceItem.isLock;
-            DeleteItem(e.SoruceItem);           
+            e.NewItem.isLock = e.SourceItem.isLock;
+            DeleteItem(e.SourceItem);           
             AddInfoPrint(e.NewItem);
             e.isOk = true;          
         }
@@ -749,7 +749,7 @@ namespace Qualevex.KDDPrint
 
         private void edit_EditItemOkHandle(object sender, EditItemEventArgs e)
         {
-            if (e.SoruceItem.ItemKey != e.NewItem.ItemKey)
+            if (e.SourceItem.ItemKey != e.NewItem.ItemKey)
             {
                 if (!CheckItemKey(e.NewItem.ItemKey))
                 {
@@ -760,12 +760,12 @@ namespace Qualevex.KDDPrint
             }
             // The text dialog does not edit font or colour, so those values are copied from the
             // source item before it is replaced.
-            e.NewItem.FontColor = e.SoruceItem.FontColor;
-            e.NewItem.FontName = e.SoruceItem.FontName;
-            e.NewItem.FontSize = e.SoruceItem.FontSize;
-            e.NewItem.Style = e.SoruceItem.Style;
-            e.NewItem.isLock = e.SoruceItem.isLock;
-            DeleteItem(e.SoruceItem);
+            e.NewItem.FontColor = e.SourceItem.FontColor;
+            e.NewItem.FontName = e.SourceItem.FontName;
+            e.NewItem.FontSize = e.SourceItem.FontSize;
+            e.NewItem.Style = e.SourceItem.Style;
+            e.NewItem.isLock = e.SourceItem.isLock;
+            DeleteItem(e.SourceItem);
             AddInfoPrint(e.NewItem);
             e.isOk = true;
         }
@@ -857,7 +857,7 @@ namespace Qualevex.KDDPrint
                 return;
             DeleteItem(SelectLabel.Name);
             SelectLabel = null;
-            SetItemBtnStatue();
+            SetItemBtnStatus();
         }
 
         private void tnDelete_Click(object sender, EventArgs e)
@@ -883,7 +883,7 @@ namespace Qualevex.KDDPrint
             if (lb == SelectLabel)
             {
                 SelectLabel = null;
-                SetItemBtnStatue();
+                SetItemBtnStatus();
             }
             lb.Dispose();
             lb = null;          
@@ -950,11 +950,6 @@ namespace Qualevex.KDDPrint
         }
      
         private void tnSave_Click(object sender, EventArgs e)
-        {
-            Save();
-        }
-
-        private void tnSaveAs_Click(object sender, EventArgs e)
         {
             Save();
         }
@@ -1126,7 +1121,7 @@ namespace Qualevex.KDDPrint
                 System.Windows.Forms.MessageBox.Show("您需要先保存模板，才能上传。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
-            frmUpload upl = new frmUpload(CompterKey, PrintDoc.Pager.XmlFile);
+            frmUpload upl = new frmUpload(ComputerKey, PrintDoc.Pager.XmlFile);
             upl.ShowDialog();
             upl = null;
         }
@@ -1134,7 +1129,7 @@ namespace Qualevex.KDDPrint
         private void DownloadTemplate()
         {
             frmDownload dow = new frmDownload();
-            dow.DownloadComplte += new frmDownload.DownloadComplteHander(this.frm_DownloadComplte);
+            dow.DownloadComplete += new frmDownload.DownloadCompleteHandler(this.frm_DownloadComplete);
             dow.ShowDialog();
             dow = null;
         }
@@ -1152,7 +1147,7 @@ namespace Qualevex.KDDPrint
         /// <summary>
         /// A downloaded template replaces the current one, and the whole view is rebuilt.
         /// </summary>
-        private void frm_DownloadComplte(Template t)
+        private void frm_DownloadComplete(Template t)
         {
             PrintDoc.ChangeTemplate(t);
             SetPrintPager();
@@ -1222,7 +1217,7 @@ namespace Qualevex.KDDPrint
             DeleteItemEvent();
         }
 
-        private void imnuParg_Click(object sender, EventArgs e)
+        private void imnuInfo_Click(object sender, EventArgs e)
         {
             SetItemPropty();
         }
@@ -1247,7 +1242,7 @@ namespace Qualevex.KDDPrint
             SetPagerSizeEvent();
         }
 
-        private void onumPrivew_Click(object sender, EventArgs e)
+        private void omnuPreview_Click(object sender, EventArgs e)
         {
             PrintPreview();
         }
@@ -1256,7 +1251,7 @@ namespace Qualevex.KDDPrint
         /// The print dialog is bound to the same document, so printer choices apply to the print
         /// that follows.
         /// </summary>
-        private void onumPrint_Click(object sender, EventArgs e)
+        private void omnuPrint_Click(object sender, EventArgs e)
         {
             GetTemplateData();
             printDialog1.Document = PrintDoc.Document;
@@ -1273,10 +1268,10 @@ namespace Qualevex.KDDPrint
 
         private void tnInfo_EnabledChanged(object sender, EventArgs e)
         {
-            imnuParg.Enabled = tnInfo.Enabled;
+            imnuInfo.Enabled = tnInfo.Enabled;
         }
 
-        private void hnumUpdate_Click(object sender, EventArgs e)
+        private void hmnuUpdate_Click(object sender, EventArgs e)
         {
             try
             {
@@ -1300,12 +1295,12 @@ namespace Qualevex.KDDPrint
             }
         }
 
-        private void hnumHelp_Click(object sender, EventArgs e)
+        private void hmnuHelp_Click(object sender, EventArgs e)
         {
             System.Diagnostics.Process.Start("http://www.printhelper.example/soft/kddprint_help.htm");
         }
 
-        private void hnumAbout_Click(object sender, EventArgs e)
+        private void hmnuAbout_Click(object sender, EventArgs e)
         {
             System.Diagnostics.Process.Start("http://www.printhelper.example/soft/kddprint.htm");
         }
@@ -1396,7 +1391,7 @@ namespace Qualevex.KDDPrint
             this.toolTip1 = new ToolTip(this.components);
             this.tn = new ToolStrip();
             this.tnOpen = new ToolStripButton();
-            this.tnSaveAs = new ToolStripButton();
+            this.tnSave = new ToolStripButton();
             this.toolStripSeparator3 = new ToolStripSeparator();
             this.tnAdd = new ToolStripSplitButton();
             this.tnAddText = new ToolStripMenuItem();
@@ -1429,18 +1424,18 @@ namespace Qualevex.KDDPrint
             this.imnuDel = new ToolStripMenuItem();
             this.toolStripSeparator4 = new ToolStripSeparator();
             this.imnuLock = new ToolStripMenuItem();
-            this.imnuParg = new ToolStripMenuItem();
+            this.imnuInfo = new ToolStripMenuItem();
             this.imnuFont = new ToolStripMenuItem();
             this.imnuColor = new ToolStripMenuItem();
-            this.onumPager = new ToolStripMenuItem();
+            this.omnu = new ToolStripMenuItem();
             this.omnuPager = new ToolStripMenuItem();
-            this.onumPrivew = new ToolStripMenuItem();
-            this.onumPrint = new ToolStripMenuItem();
+            this.omnuPreview = new ToolStripMenuItem();
+            this.omnuPrint = new ToolStripMenuItem();
             this.omnuCopy = new ToolStripMenuItem();
-            this.hnum = new ToolStripMenuItem();
-            this.hnumHelp = new ToolStripMenuItem();
-            this.hnumUpdate = new ToolStripMenuItem();
-            this.hnumAbout = new ToolStripMenuItem();
+            this.hmnu = new ToolStripMenuItem();
+            this.hmnuHelp = new ToolStripMenuItem();
+            this.hmnuUpdate = new ToolStripMenuItem();
+            this.hmnuAbout = new ToolStripMenuItem();
             this.webAd = new WebBrowser();
             this.printDialog1 = new PrintDialog();
             this.panel2.SuspendLayout();
@@ -1539,7 +1534,7 @@ namespace Qualevex.KDDPrint
             this.tn.ImageScalingSize = new Size(32, 32);
             this.tn.Items.AddRange(new ToolStripItem[] {
             this.tnOpen,
-            this.tnSaveAs,
+            this.tnSave,
             this.toolStripSeparator3,
             this.tnAdd,
             this.tnDelete,
@@ -1568,16 +1563,16 @@ namespace Qualevex.KDDPrint
             this.tnOpen.ToolTipText = "打开模板";
             this.tnOpen.Click += new EventHandler(this.tnOpen_Click);
             // 
-            // tnSaveAs
+            // tnSave
             // 
-            this.tnSaveAs.Image = Resources.Orange_straw;
-            this.tnSaveAs.ImageTransparentColor = Color.White;
-            this.tnSaveAs.Name = "tnSaveAs";
-            this.tnSaveAs.Size = new Size(36, 48);
-            this.tnSaveAs.Text = "保存";
-            this.tnSaveAs.TextImageRelation = TextImageRelation.ImageAboveText;
-            this.tnSaveAs.ToolTipText = "保存当前模板";
-            this.tnSaveAs.Click += new EventHandler(this.tnSaveAs_Click);
+            this.tnSave.Image = Resources.Orange_straw;
+            this.tnSave.ImageTransparentColor = Color.White;
+            this.tnSave.Name = "tnSave";
+            this.tnSave.Size = new Size(36, 48);
+            this.tnSave.Text = "保存";
+            this.tnSave.TextImageRelation = TextImageRelation.ImageAboveText;
+            this.tnSave.ToolTipText = "保存当前模板";
+            this.tnSave.Click += new EventHandler(this.tnSave_Click);
             // 
             // toolStripSeparator3
             // 
@@ -1712,8 +1707,8 @@ namespace Qualevex.KDDPrint
             this.menuStrip1.Items.AddRange(new ToolStripItem[] {
             this.tmnu,
             this.imnu,
-            this.onumPager,
-            this.hnum});
+            this.omnu,
+            this.hmnu});
             this.menuStrip1.Location = new Point(0, 0);
             this.menuStrip1.Name = "menuStrip1";
             this.menuStrip1.Size = new Size(656, 24);
@@ -1806,7 +1801,7 @@ namespace Qualevex.KDDPrint
             this.imnuDel,
             this.toolStripSeparator4,
             this.imnuLock,
-            this.imnuParg,
+            this.imnuInfo,
             this.imnuFont,
             this.imnuColor});
             this.imnu.Name = "imnu";
@@ -1848,13 +1843,13 @@ namespace Qualevex.KDDPrint
             this.imnuLock.Text = "锁定，不能移动(&L)";
             this.imnuLock.Click += new EventHandler(this.imnuLock_Click);
             // 
-            // imnuParg
+            // imnuInfo
             // 
-            this.imnuParg.Image = Resources.Grapes;
-            this.imnuParg.Name = "imnuParg";
-            this.imnuParg.Size = new Size(172, 22);
-            this.imnuParg.Text = "信息项属性(&I)...";
-            this.imnuParg.Click += new EventHandler(this.imnuParg_Click);
+            this.imnuInfo.Image = Resources.Grapes;
+            this.imnuInfo.Name = "imnuInfo";
+            this.imnuInfo.Size = new Size(172, 22);
+            this.imnuInfo.Text = "信息项属性(&I)...";
+            this.imnuInfo.Click += new EventHandler(this.imnuInfo_Click);
             // 
             // imnuFont
             // 
@@ -1872,16 +1867,16 @@ namespace Qualevex.KDDPrint
             this.imnuColor.Text = "信息项颜色(&C)...";
             this.imnuColor.Click += new EventHandler(this.imnuColor_Click);
             // 
-            // onumPager
+            // omnu
             // 
-            this.onumPager.DropDownItems.AddRange(new ToolStripItem[] {
+            this.omnu.DropDownItems.AddRange(new ToolStripItem[] {
             this.omnuPager,
-            this.onumPrivew,
-            this.onumPrint,
+            this.omnuPreview,
+            this.omnuPrint,
             this.omnuCopy});
-            this.onumPager.Name = "onumPager";
-            this.onumPager.Size = new Size(59, 20);
-            this.onumPager.Text = "其它(&O)";
+            this.omnu.Name = "omnu";
+            this.omnu.Size = new Size(59, 20);
+            this.omnu.Text = "其它(&O)";
             // 
             // omnuPager
             // 
@@ -1891,21 +1886,21 @@ namespace Qualevex.KDDPrint
             this.omnuPager.Text = "纸张大小(&S)...";
             this.omnuPager.Click += new EventHandler(this.omnuPager_Click);
             // 
-            // onumPrivew
+            // omnuPreview
             // 
-            this.onumPrivew.Image = Resources.Coconut;
-            this.onumPrivew.Name = "onumPrivew";
-            this.onumPrivew.Size = new Size(273, 22);
-            this.onumPrivew.Text = "打印预览(&V)...";
-            this.onumPrivew.Click += new EventHandler(this.onumPrivew_Click);
+            this.omnuPreview.Image = Resources.Coconut;
+            this.omnuPreview.Name = "omnuPreview";
+            this.omnuPreview.Size = new Size(273, 22);
+            this.omnuPreview.Text = "打印预览(&V)...";
+            this.omnuPreview.Click += new EventHandler(this.omnuPreview_Click);
             // 
-            // onumPrint
+            // omnuPrint
             // 
-            this.onumPrint.Image = Resources.Watermelon;
-            this.onumPrint.Name = "onumPrint";
-            this.onumPrint.Size = new Size(273, 22);
-            this.onumPrint.Text = "打印(P)...";
-            this.onumPrint.Click += new EventHandler(this.onumPrint_Click);
+            this.omnuPrint.Image = Resources.Watermelon;
+            this.omnuPrint.Name = "omnuPrint";
+            this.omnuPrint.Size = new Size(273, 22);
+            this.omnuPrint.Text = "打印(P)...";
+            this.omnuPrint.Click += new EventHandler(this.omnuPrint_Click);
             // 
             // omnuCopy
             // 
@@ -1916,37 +1911,37 @@ namespace Qualevex.KDDPrint
             this.omnuCopy.Text = "分析剪切板内联系方式文本(&A)";
             this.omnuCopy.Click += new EventHandler(this.omnuCopy_Click);
             // 
-            // hnum
+            // hmnu
             // 
-            this.hnum.DropDownItems.AddRange(new ToolStripItem[] {
-            this.hnumHelp,
-            this.hnumUpdate,
-            this.hnumAbout});
-            this.hnum.Name = "hnum";
-            this.hnum.Size = new Size(59, 20);
-            this.hnum.Text = "帮助(&H)";
+            this.hmnu.DropDownItems.AddRange(new ToolStripItem[] {
+            this.hmnuHelp,
+            this.hmnuUpdate,
+            this.hmnuAbout});
+            this.hmnu.Name = "hmnu";
+            this.hmnu.Size = new Size(59, 20);
+            this.hmnu.Text = "帮助(&H)";
             // 
-            // hnumHelp
+            // hmnuHelp
             // 
-            this.hnumHelp.Name = "hnumHelp";
-            this.hnumHelp.Size = new Size(166, 22);
-            this.hnumHelp.Text = "使用说明(&H)...";
-            this.hnumHelp.Click += new EventHandler(this.hnumHelp_Click);
+            this.hmnuHelp.Name = "hmnuHelp";
+            this.hmnuHelp.Size = new Size(166, 22);
+            this.hmnuHelp.Text = "使用说明(&H)...";
+            this.hmnuHelp.Click += new EventHandler(this.hmnuHelp_Click);
             // 
-            // hnumUpdate
+            // hmnuUpdate
             // 
-            this.hnumUpdate.Name = "hnumUpdate";
-            this.hnumUpdate.Size = new Size(166, 22);
-            this.hnumUpdate.Text = "在线升级(&U)...";
-            this.hnumUpdate.Click += new EventHandler(this.hnumUpdate_Click);
+            this.hmnuUpdate.Name = "hmnuUpdate";
+            this.hmnuUpdate.Size = new Size(166, 22);
+            this.hmnuUpdate.Text = "在线升级(&U)...";
+            this.hmnuUpdate.Click += new EventHandler(this.hmnuUpdate_Click);
             // 
-            // hnumAbout
+            // hmnuAbout
             // 
-            this.hnumAbout.Image = Resources.Apple;
-            this.hnumAbout.Name = "hnumAbout";
-            this.hnumAbout.Size = new Size(166, 22);
-            this.hnumAbout.Text = "关于本软件(&A)...";
-            this.hnumAbout.Click += new EventHandler(this.hnumAbout_Click);
+            this.hmnuAbout.Image = Resources.Apple;
+            this.hmnuAbout.Name = "hmnuAbout";
+            this.hmnuAbout.Size = new Size(166, 22);
+            this.hmnuAbout.Text = "关于本软件(&A)...";
+            this.hmnuAbout.Click += new EventHandler(this.hmnuAbout_Click);
             // 
             // webAd
             // 

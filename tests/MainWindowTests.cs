@@ -101,7 +101,7 @@ namespace Tests
                 });
                 Assert.Equal(left + 1, Label(f, "乙").Left);
                 List<string> messages = new List<string>();
-                Ui.Modal(() => Click(f, "tnSaveAs_Click"), Ui.Message(messages));
+                Ui.Modal(() => Click(f, "tnSave_Click"), Ui.Message(messages));
                 Assert.Equal(new[] { "模板已保存！" }, messages);
                 Assert.Equal(before, File.ReadAllBytes(a));
                 float x = Print.LoadTemplate(b).Items["乙"].X;

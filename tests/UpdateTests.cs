@@ -89,7 +89,7 @@ namespace Tests
             {
                 frmPrint f = MainWindowTests.Open("");
                 Ui.Set(f, "AppDir", AppDomain.CurrentDomain.BaseDirectory);
-                MainWindowTests.Click(f, "hnumUpdate_Click");
+                MainWindowTests.Click(f, "hmnuUpdate_Click");
                 f.Dispose();
             });
             // A child shows its own command line only once it has exec'd, a moment after Process.Start.
