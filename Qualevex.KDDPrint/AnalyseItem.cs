@@ -83,7 +83,7 @@ namespace Qualevex.KDDPrint
 			
 			//邮编
 			if(ItemData[2].Length==0) {
-				ItemData[2] = GetPasscode();
+				ItemData[2] = GetPostcode();
 			}
 			//电话
 			if(ItemData[3].Length==0) {
@@ -95,11 +95,10 @@ namespace Qualevex.KDDPrint
 		/// 取得邮政编码
 		/// </summary>
 		/// <returns></returns>
-		private string GetPasscode() {
+		private string GetPostcode() {
 			// The six digits must have a non-digit on both sides. Longer digit runs are skipped,
 			// and so is a code at the very start or end of content.
-			string txt = GetHtmlValue(content,"[^\\d]([\\d]{6})[^\\d]",1);
-			return txt;
+			return GetHtmlValue(content,"[^\\d]([\\d]{6})[^\\d]",1);
 		}
 		/// <summary>
 		/// 取得电话
@@ -128,7 +127,7 @@ namespace Qualevex.KDDPrint
 					ItemData[0] = trimItem;
 				} else if(isPhone(trimItem)) {
 					ItemData[3] = trimItem;
-				} else if(isPasscode(trimItem)) {
+				} else if(isPostcode(trimItem)) {
 					ItemData[2] = trimItem;
 				} else if(trimItem.Length > 6) {
 					ItemData[1] = trimItem;
@@ -151,7 +150,7 @@ namespace Qualevex.KDDPrint
 		/// </summary>
 		/// <param name="word"></param>
 		/// <returns></returns>
-        private bool isPasscode(string word)
+        private bool isPostcode(string word)
         {
             Regex reCN = new Regex(@"^[\d]{6}$");
             return reCN.IsMatch(word);
@@ -178,11 +177,11 @@ namespace Qualevex.KDDPrint
 		/// </summary>
 		/// <param name="input"></param>
 		/// <param name="pattern"></param>
-		/// <param name="gorup"></param>
+		/// <param name="group"></param>
 		/// <returns></returns>
-		private string GetHtmlValue(string input, string pattern,int gorup) {
+		private string GetHtmlValue(string input, string pattern,int group) {
 			var mc = System.Text.RegularExpressions.Regex.Match(input, pattern, RegexOptions.IgnoreCase);
-			return mc.Groups[gorup].Value;
+			return mc.Groups[group].Value;
 		}
 
 		/// <summary>
