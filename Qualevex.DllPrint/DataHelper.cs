@@ -132,8 +132,7 @@ namespace Qualevex.DllPrint
                 byte[] mbc = Encoding.GetEncoding("utf-8").GetBytes(mbcode);
                 MemoryStream ms = new MemoryStream(mbc);
                 XmlSerializer xs = new XmlSerializer(typeof(Template));
-                Template tmp = (Template)xs.Deserialize(ms);
-                return tmp;
+                return (Template)xs.Deserialize(ms);
             }
             catch
             {

@@ -104,8 +104,8 @@ namespace Qualevex.DllPrint
             g.PageUnit = GraphicsUnit.Millimeter;        //通过设置够证实系统测量单位为毫米。 
             // Converts the printer's hard margin (given in hundredths of an inch) into an offset
             // that is subtracted from every item position.
-            float x = (float)e.PageSettings.HardMarginX/10F * 2.54F;
-            float y=(float)e.PageSettings.HardMarginY/10F * 2.54F;
+            float x = e.PageSettings.HardMarginX/10F * 2.54F;
+            float y=e.PageSettings.HardMarginY/10F * 2.54F;
             foreach(DataItem dt in _Pager.Items.Values)
             {
                 // Items with empty values are not drawn at all, whatever their type.

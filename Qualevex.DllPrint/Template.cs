@@ -191,14 +191,10 @@ namespace Qualevex.DllPrint
             try
             {
                 using (Image img = Image.FromFile(AppDomain.CurrentDomain.BaseDirectory + "//" + imgfile))
-                using (MemoryStream strem = new MemoryStream())
+                using (MemoryStream stream = new MemoryStream())
                 {
-                    img.Save(strem, ReImgFormat(Path.GetExtension(imgfile)));
-                    byte[] myByte = strem.GetBuffer();
-                    string Val = Convert.ToBase64String(myByte);
-                    strem.Close();
-                    myByte = null;
-                    return Val;
+                    img.Save(stream, ReImgFormat(Path.GetExtension(imgfile)));
+                    return Convert.ToBase64String(stream.GetBuffer());
                 }
 
             }
@@ -224,8 +220,7 @@ namespace Qualevex.DllPrint
                 // GDI+ reads the picture from its stream while it is drawn or saved, so the stream
                 // stays open as long as the image lives.
                 MemoryStream ms = new MemoryStream(bytes);
-                Image img = Image.FromStream(ms);
-                return img;
+                return Image.FromStream(ms);
             }
             catch (Exception)
             {

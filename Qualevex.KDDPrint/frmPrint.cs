@@ -473,29 +473,25 @@ namespace Qualevex.KDDPrint
         public myLabel AddInfoPrint(string key, string info)
         {
             DataItem item = PrintDoc.AddInfo(key, info);
-            myLabel mylb = ViewDataItem(item);
-            return mylb;
+            return ViewDataItem(item);
         }
 
         public myLabel AddInfoPrint(DataItem dataItem)
         {
             DataItem item = PrintDoc.AddInfo(dataItem);
-            myLabel mylb = ViewDataItem(item);
-            return mylb;
+            return ViewDataItem(item);
         }
 
         public myLabel AddInfoPrint(string key, string info, float X, float Y)
         {
             DataItem item = PrintDoc.AddInfo(key, info, X, Y);
-            myLabel mylb = ViewDataItem(item);
-            return mylb;
+            return ViewDataItem(item);
         }
 
         public myLabel AddInfoPrint(string key, string info, float X, float Y, int itype)
         {
             DataItem item = PrintDoc.AddInfo(key, info, X, Y, itype);
-            myLabel mylb = ViewDataItem(item);
-            return mylb;
+            return ViewDataItem(item);
         }
 
         #endregion
@@ -525,8 +521,8 @@ namespace Qualevex.KDDPrint
                     // Pixels are converted back to millimetres. For example, Left 76 at 96 dpi
                     // gives about 20.1 mm, so positions can drift by a fraction of a pixel on each
                     // round trip.
-                    item.X = Convert.ToSingle(info.Left / WPagerToWork);
-                    item.Y = Convert.ToSingle(info.Top / HPagerToWork);
+                    item.X = info.Left / WPagerToWork;
+                    item.Y = info.Top / HPagerToWork;
                     item.isLock = info.Locked;
                     item.iType = info.iType;
                 }
@@ -794,8 +790,8 @@ namespace Qualevex.KDDPrint
 
         private void panel1_MouseMove(object sender, MouseEventArgs e)
         {
-            MouseX = Convert.ToSingle(e.X / WPagerToWork);
-            MouseY = Convert.ToSingle(e.Y / HPagerToWork);
+            MouseX = e.X / WPagerToWork;
+            MouseY = e.Y / HPagerToWork;
         }
 
         /// <summary>

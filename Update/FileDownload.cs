@@ -88,16 +88,13 @@ namespace Update
             this.Downloading = true;
             this.StartTime = DateTime.Now;
             this.isExit = false;
-            HttpWebRequest myRequest;
-            myRequest = null;
-            long FileLength = 0;
+            HttpWebRequest myRequest = null;
             do
             {
                 try
                 {
                     myRequest = (HttpWebRequest)System.Net.WebRequest.Create(this.strurl);
-                    FileLength = myRequest.GetResponse().ContentLength;
-                    this.FileLength = FileLength;
+                    this.FileLength = myRequest.GetResponse().ContentLength;
                     myRequest.Abort();
                 }
                 catch (Exception ex)

@@ -35,8 +35,7 @@ namespace Update
 
         internal void receive(Object wait)
         {
-            int tempwait = (int)wait;
-            Thread.Sleep(tempwait);
+            Thread.Sleep((int)wait);
             receive();
         }
 
@@ -49,9 +48,8 @@ namespace Update
             nreadsize = 0;
             HttpWebRequest myRequest;
 
-            long filestart = 0;
             FileStream files = new FileStream(filename, System.IO.FileMode.OpenOrCreate);
-            filestart = files.Length;
+            long filestart = files.Length;
             files.Seek(filestart, System.IO.SeekOrigin.Current);
             try
             {
@@ -71,7 +69,7 @@ namespace Update
                     files.Write(nbytes, 0, nreadsize);
                     lock (fdown)
                     {
-                        fdown.DownloadLength = fdown.DownloadLength + (long)nreadsize;
+                        fdown.DownloadLength = fdown.DownloadLength + nreadsize;
                     }
                     fdown.filestartw[threadh] = fdown.filestartw[threadh] + nreadsize;
                     fdown.filesizew[threadh] = fdown.filesizew[threadh] - nreadsize;
