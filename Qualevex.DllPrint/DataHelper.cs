@@ -82,8 +82,8 @@ namespace Qualevex.DllPrint
                 return null;
             }
             Template mb = new Template();
-            string sqlselet = "select top 1 [name],[wh],[ht],[pic] from [tt]";
-            OleDbCommand com = new OleDbCommand(sqlselet, con);
+            string sqlselect = "select top 1 [name],[wh],[ht],[pic] from [tt]";
+            OleDbCommand com = new OleDbCommand(sqlselect, con);
             OleDbDataReader reader = com.ExecuteReader();
             // Only the first row of [tt] is read for page settings. If there is no row, the
             // defaults are kept.
@@ -96,8 +96,8 @@ namespace Qualevex.DllPrint
             }
 
             reader.Close();
-            sqlselet = "select [id],[lb],[px],[py],[font],[fontsize] from [list] order by [id] asc";
-            com.CommandText = sqlselet;
+            sqlselect = "select [id],[lb],[px],[py],[font],[fontsize] from [list] order by [id] asc";
+            com.CommandText = sqlselect;
             reader = com.ExecuteReader();
             while (reader.Read())
             {
